@@ -1,6 +1,6 @@
 namespace JalvoLor
 {
-    public class CExceptions
+    public class CExceptions : IExceptions
     {
         /// <summary>
         /// Each offset fixes the value callers compare against, so renumbering changes reported
