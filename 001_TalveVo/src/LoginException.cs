@@ -3,7 +3,6 @@ namespace TalveVo
 	using System;
 	using System.Security.Permissions;
 
-	using TalveVo.Services;
 
 	[Serializable]
 	internal class LoginRequiredException : LoginException

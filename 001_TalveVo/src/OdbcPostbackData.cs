@@ -244,7 +244,7 @@ namespace TalveVo
                             if (string.IsNullOrEmpty(printDataValue))
                                 break;
                             // Check the user configuration to see what weight units they want to report (lbs or oz)
-                            if (odbcProvider.WeightUnit == WeightUnits.ounces)
+                            if (odbcProvider.WeightUnit == WeightUnit.Ounces)
                                 postbackField.Value = printDataValue;
                             else
                             {

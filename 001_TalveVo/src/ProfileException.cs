@@ -2,7 +2,6 @@ namespace TalveVo
 {
 	using System;
 
-	using TalveVo.Configurations;
 	using TalveVo.Profiles;
 
 	[Serializable]

@@ -136,6 +136,7 @@ namespace TalveVo
 		public TalveVoBatch ()
 		{
 			SmuiApi.LogMessage("Creating TalveVoBatch instance");
+			Application.ThreadException += Application_ThreadException_Handler;
 		}
 
 		~TalveVoBatch ()

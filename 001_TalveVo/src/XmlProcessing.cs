@@ -37,16 +37,13 @@ namespace TalveVo
         }
 
         /// <summary>
-        /// The new node is filled through SetValue, which looks the child up again by its qualified
-        /// name under the same parent.
+        /// The value is written into the node just added, as SetValue writes it.
         /// </summary>
         protected XmlNode AddChildValue(XmlNode parent, string name, string ns, object value)
         {
             XmlNode node = AddChild(parent, name, ns);
 
-            // SetValue selects by name, so if the parent already had a child of this name, the
-            // first match receives the value and not necessarily the node just added.
-            SetValue(node.ParentNode, node.Name, value);
+            node.InnerText = TypeToString(value);
 
             return node;
         }

@@ -124,12 +124,13 @@ namespace TalveVo.Profiles
             {
                 case ProviderType.Odbc:
                     provider = new OdbcProvider();
-                    // Only the Odbc and Manual cases set the profile type here. For web stores it
+                    // The Odbc, Xml and Manual cases set the profile type here. For web stores it
                     // is set later from the store type by UpdateProfile.
                     profile.ProfileType = ProfileType.Odbc;
                     break;
                 case ProviderType.Xml:
                     provider = new XmlProvider();
+                    profile.ProfileType = ProfileType.Xml;
                     break;
                 case ProviderType.WebStore:
                     provider = new WebStoreProvider();

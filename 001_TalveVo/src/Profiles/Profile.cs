@@ -1,10 +1,8 @@
 using System;
-using Stamps.Addins.v1;
 using System.Xml.Serialization;
 using System.Text;
 using System.Xml.Xsl;
 using System.Xml;
-using Stamps.Addins.v1.BatchProcessing;
 using System.Collections.Generic;
 using Selteza.Shared.Security.Encryption;
 

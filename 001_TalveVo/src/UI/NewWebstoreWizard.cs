@@ -39,6 +39,12 @@ namespace TalveVo.UI
                 Frame.Close();
             }
         }
+        public override void GoSave()
+        {
+            SaveCrumbsToProfile(LooseProfile);
+            ProfileManager.SaveProfile(LooseProfile);
+        }
+
         public override void GoCancel()
         {
             WizardOperation operation = CurrentPane.Operation;

@@ -3,7 +3,6 @@ namespace TalveVo.UI
 	using System;
 	using System.Windows.Forms;
 
-	using Smuikernel.Dialogs;
 
 	using TalveVo.DataProviders.WebStores;
 	using TalveVo.Profiles;

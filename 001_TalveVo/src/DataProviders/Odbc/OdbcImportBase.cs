@@ -77,6 +77,7 @@ namespace TalveVo.DataProviders.Odbc
 		/// </remarks>
 		internal int Read(string orderId)
 		{
+			orderId = TrimOrderId(orderId);
 			// Tries each query in turn and stops at the first one that returns a row.
 			using (OdbcConnection connection = OpenConnection())
 			{
@@ -136,7 +137,7 @@ namespace TalveVo.DataProviders.Odbc
 			return queryList.ToArray();
 		}
 
-		private string TrimOrderId(string orderId)
+		internal string TrimOrderId(string orderId)
 		{
 			char[] whitespaceChars = new char[2] { ' ', '\t' };
 

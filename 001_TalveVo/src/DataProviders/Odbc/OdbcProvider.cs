@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml;
 using TalveVo.Profiles;
+using Selteza.Shared.Security.Encryption;
 using Profile = TalveVo.Profiles.Profile;
 
 namespace TalveVo.DataProviders.Odbc {
@@ -246,7 +247,7 @@ namespace TalveVo.DataProviders.Odbc {
       }
       // The record read may hold more rows than the requested order, so the document is narrowed
       // to that id.
-      doc.FilterOnOrderId(orderId);
+      doc.FilterOnOrderId(dataRecord.TrimOrderId(orderId));
       doc.ConvertToLocalTime();
       if(doc.GetItemNodes().Length == 0) {
         // Should not happen but anyway

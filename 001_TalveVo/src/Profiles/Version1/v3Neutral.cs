@@ -1,6 +1,4 @@
 using System;
-using Stamps.Addins.v1;
-using Stamps.Addins.v1.BatchProcessing;
 using System.Data.Odbc;
 using TalveVo.DataProviders.Odbc;
 

@@ -109,6 +109,7 @@ namespace TalveVo.UI.WizardPanes
         private ComboBox comboBoxOrderDate;
         private LinkLabel linkLabelRecommended;
         private Button buttonStatus;
+        private Button buttonOrderIdOptions;
         private ComboBox comboBoxStatus;
 
         public MapFields(WizardPaneId paneId, TalveVo.Profiles.Profile profile, WizardOperation operation): base(paneId, profile, operation, HelpId.Pro_Shipper_Wiz_Map_Fields)
@@ -779,6 +780,13 @@ namespace TalveVo.UI.WizardPanes
             }
         }
 
+        private void buttonOrderIdOptions_Click(object sender, EventArgs e)
+        {
+            OrderIdOptions orderIdOptions = new OrderIdOptions(FormId, LooseProfile, Operation);
+            orderIdOptions.ShowDialog();
+            orderIdOptions.Dispose();
+        }
+
         private void buttonStatus_Click(object sender, EventArgs e)
         {
             defineStatusCodes = new StatusCodesPane(WizardPaneId.OdbcMailpieceCodes, LooseProfile, Operation);
@@ -807,6 +815,7 @@ namespace TalveVo.UI.WizardPanes
             this.tabPagePackage = new TabPage();
             this.linkLabelRecommended = new LinkLabel();
             this.buttonStatus = new Button();
+            this.buttonOrderIdOptions = new Button();
             this.comboBoxStatus = new ComboBox();
             this.label9 = new Label();
             this.label20 = new Label();
@@ -925,6 +934,7 @@ namespace TalveVo.UI.WizardPanes
             // 
             this.tabPagePackage.Controls.Add(this.linkLabelRecommended);
             this.tabPagePackage.Controls.Add(this.buttonStatus);
+            this.tabPagePackage.Controls.Add(this.buttonOrderIdOptions);
             this.tabPagePackage.Controls.Add(this.comboBoxStatus);
             this.tabPagePackage.Controls.Add(this.label9);
             this.tabPagePackage.Controls.Add(this.label20);
@@ -968,6 +978,15 @@ namespace TalveVo.UI.WizardPanes
             this.linkLabelRecommended.TabStop = true;
             this.linkLabelRecommended.Text = "(Recommended for Batch)";
             this.linkLabelRecommended.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabelRecommended_LinkClicked);
+            // 
+            // buttonOrderIdOptions
+            // 
+            this.buttonOrderIdOptions.Location = new Point(350, 15);
+            this.buttonOrderIdOptions.Name = "buttonOrderIdOptions";
+            this.buttonOrderIdOptions.Size = new Size(70, 23);
+            this.buttonOrderIdOptions.Text = "Options...";
+            this.buttonOrderIdOptions.UseVisualStyleBackColor = true;
+            this.buttonOrderIdOptions.Click += new EventHandler(this.buttonOrderIdOptions_Click);
             // 
             // buttonStatus
             // 

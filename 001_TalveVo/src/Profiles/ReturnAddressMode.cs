@@ -1,0 +1,9 @@
+namespace TalveVo.Profiles
+{
+	public enum ReturnAddressMode
+	{
+		NotSet,
+		UsePostageMeterAddress,
+		UseStaticAddress
+	}
+}
