@@ -40,7 +40,7 @@ namespace TalveVo
 			MaximizeBox = false;
 			MinimizeBox = false;
 			StartPosition = FormStartPosition.CenterParent;
-			ClientSize = new Size(520, 330);
+			ClientSize = new Size(560, 330);
 
 			TextBox textBox1 = new TextBox();
 			textBox1.BorderStyle = BorderStyle.None;
@@ -48,7 +48,7 @@ namespace TalveVo
 			textBox1.ReadOnly = true;
 			textBox1.TabStop = false;
 			textBox1.Location = new Point(12, 12);
-			textBox1.Size = new Size(496, 32);
+			textBox1.Size = new Size(536, 32);
 			textBox1.Text = noBatchProfileYet
 				? "You have no batch profile yet. To import orders in a batch, choose where your orders come from and click New."
 				: "Select a profile and click Edit or Remove, or choose where your orders come from and click New.";
@@ -74,7 +74,7 @@ namespace TalveVo
 			comboBoxSource.Items.AddRange(isBatch ? Sources.Take(3).ToArray() : Sources);
 			comboBoxSource.SelectedIndex = 0;
 			comboBoxSource.Location = new Point(420, 50);
-			comboBoxSource.Size = new Size(88, 21);
+			comboBoxSource.Size = new Size(128, 21);
 
 			buttonNew = AddButton("&New...", 77, delegate { NewProfile(); });
 			buttonEdit = AddButton("&Edit...", 106, delegate { EditSelected(); });
@@ -93,7 +93,7 @@ namespace TalveVo
 			Button button = new Button();
 			button.Text = text;
 			button.Location = new Point(420, top);
-			button.Size = new Size(88, 23);
+			button.Size = new Size(128, 23);
 			button.UseVisualStyleBackColor = true;
 			button.Click += click;
 			Controls.Add(button);

@@ -46,6 +46,28 @@ namespace TalveVo.PInvoke
 
 		[DllImport("odbc32.dll")]
 		public static extern short SQLFreeHandle(HandleType handleType, IntPtr handle);
+
+		public const short SQL_C_CHAR = 1;
+
+		[DllImport("odbc32.dll")]
+		public static extern short SQLAllocHandle(HandleType handleType, IntPtr inputHandle, out IntPtr outputHandle);
+
+		[DllImport("odbc32.dll", CharSet = CharSet.Ansi)]
+		public static extern short SQLDriverConnect(IntPtr connectionHandle, IntPtr windowHandle, string inConnectionString, short inLength,
+			StringBuilder outConnectionString, short outBufferLength, out short outLength, ushort driverCompletion);
+
+		[DllImport("odbc32.dll", CharSet = CharSet.Ansi)]
+		public static extern short SQLTables(IntPtr statementHandle, string catalogName, short catalogLength, string schemaName, short schemaLength,
+			string tableName, short tableLength, string tableType, short tableTypeLength);
+
+		[DllImport("odbc32.dll")]
+		public static extern short SQLFetch(IntPtr statementHandle);
+
+		[DllImport("odbc32.dll", CharSet = CharSet.Ansi)]
+		public static extern short SQLGetData(IntPtr statementHandle, ushort column, short targetType, StringBuilder value, IntPtr bufferLength, out IntPtr indicator);
+
+		[DllImport("odbc32.dll")]
+		public static extern short SQLDisconnect(IntPtr connectionHandle);
 	}
 
 	/// <summary>

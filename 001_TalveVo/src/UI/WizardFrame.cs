@@ -70,6 +70,7 @@ namespace TalveVo.UI
 				Panel panel = crumb.Pane.MainPanel;
 				panel.Location = new Point(Spacing, Spacing);
 				Controls.Add(panel);
+				RewrapText(panel);
 				Text = crumb.Pane.Text;
 				ClientSize = new Size(Math.Max(panel.Width + 2 * Spacing, 6 * 81 + 2 * Spacing), panel.Height + Spacing + buttonRow.Height);
 				NavigationButtons buttons = crumb.Buttons ?? new NavigationButtons();
@@ -82,6 +83,25 @@ namespace TalveVo.UI
 				AcceptButton = buttons.Next ? buttonNext : buttons.Done ? buttonDone : buttons.Save ? buttonSave : null;
 			}
 			ResumeLayout(true);
+		}
+
+		/// <summary>
+		/// Mono wraps a multiline text box added to a shown window at its default width until
+		/// the text is set again.
+		/// </summary>
+		private static void RewrapText(Control parent)
+		{
+			foreach (Control control in parent.Controls)
+			{
+				TextBox textBox = control as TextBox;
+				if (textBox != null && textBox.Multiline)
+				{
+					string text = textBox.Text;
+					textBox.Text = string.Empty;
+					textBox.Text = text;
+				}
+				RewrapText(control);
+			}
 		}
 
 		/// <summary>

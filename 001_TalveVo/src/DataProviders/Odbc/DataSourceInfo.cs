@@ -132,6 +132,11 @@ namespace TalveVo.DataProviders.Odbc
 			catch(Exception ex)
 			{
 				SmuiApi.LogMessage(ex);
+				// Mono's ODBC provider has no schema collections: ask the driver's catalog.
+				if(tableNames.Count == 0 && connection != null && connection.State == ConnectionState.Open)
+				{
+					foundVirtualTables = GetTableNamesFromCatalog(connection, getVirtualTables);
+				}
 			}
 			finally
 			{
@@ -140,6 +145,38 @@ namespace TalveVo.DataProviders.Odbc
 			}
 
             return foundVirtualTables;
+		}
+
+		/// <summary>
+		/// Lists the tables (and views if asked) through the driver's catalog, and each table's
+		/// columns from an empty query on it. Returns whether the source has any views.
+		/// </summary>
+		private bool GetTableNamesFromCatalog(OdbcConnection connection, bool getVirtualTables)
+		{
+			string[] views = OdbcApi.GetTables(connectionString, "VIEW");
+			List<string> names = new List<string>(OdbcApi.GetTables(connectionString, "TABLE"));
+			if(getVirtualTables)
+				names.AddRange(views);
+			foreach(string tableName in names)
+			{
+				tableNames.Add(tableName);
+				try
+				{
+					string query = "SELECT * FROM " + new OdbcCommandBuilder().QuoteIdentifier(tableName, connection) + " WHERE 1 = 0";
+					using(OdbcDataReader reader = new OdbcCommand(query, connection).ExecuteReader())
+					{
+						List<string> columns = new List<string>();
+						for(int i = 0; i < reader.FieldCount; i++)
+							columns.Add(reader.GetName(i));
+						tableColumns[tableName] = columns;
+					}
+				}
+				catch(Exception ex)
+				{
+					SmuiApi.LogMessage(ex);
+				}
+			}
+			return views.Length > 0;
 		}
 
 		/// <summary>

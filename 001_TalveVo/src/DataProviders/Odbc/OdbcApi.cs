@@ -75,6 +75,42 @@ namespace TalveVo.DataProviders.Odbc {
       return result.ToArray();
     }
 
+    /// <summary>
+    /// Names of the data source's tables of the given type ("TABLE", "VIEW") from the driver's
+    /// catalog.
+    /// </summary>
+    public static string[] GetTables(string connectionString, string tableType) {
+      IntPtr environmentHandle = IntPtr.Zero, connectionHandle = IntPtr.Zero, statementHandle = IntPtr.Zero;
+      List<string> result = new List<string>();
+      try {
+        short outLength;
+        if(!Odbc32.SQL_SUCCEEDED(Odbc32.SQLAllocHandle(Odbc32.HandleType.SQL_HANDLE_ENV, 0, out environmentHandle))
+          || !Odbc32.SQL_SUCCEEDED(Odbc32.SQLSetEnvAttr(environmentHandle, OdbcApi.SQL_ATTR_ODBC_VERSION, new IntPtr(OdbcApi.SQL_OV_ODBC3), 0))
+          || !Odbc32.SQL_SUCCEEDED(Odbc32.SQLAllocHandle(Odbc32.HandleType.SQL_HANDLE_DBC, environmentHandle, out connectionHandle))
+          || !Odbc32.SQL_SUCCEEDED(Odbc32.SQLDriverConnect(connectionHandle, IntPtr.Zero, connectionString, (short)connectionString.Length, null, 0, out outLength, 0))
+          || !Odbc32.SQL_SUCCEEDED(Odbc32.SQLAllocHandle(Odbc32.HandleType.SQL_HANDLE_STMT, connectionHandle, out statementHandle))
+          || !Odbc32.SQL_SUCCEEDED(Odbc32.SQLTables(statementHandle, null, 0, null, 0, null, 0, tableType, (short)tableType.Length))) {
+          throw new ApplicationException("Could not read the tables of the ODBC data source");
+        }
+        StringBuilder name = new StringBuilder(256);
+        while(Odbc32.SQL_SUCCEEDED(Odbc32.SQLFetch(statementHandle))) {
+          IntPtr indicator;
+          // Column 3 of the catalog result is TABLE_NAME.
+          if(Odbc32.SQL_SUCCEEDED(Odbc32.SQLGetData(statementHandle, 3, Odbc32.SQL_C_CHAR, name, new IntPtr(name.Capacity), out indicator))) {
+            result.Add(name.ToString());
+          }
+        }
+      } finally {
+        if(statementHandle != IntPtr.Zero) Odbc32.SQLFreeHandle(Odbc32.HandleType.SQL_HANDLE_STMT, statementHandle);
+        if(connectionHandle != IntPtr.Zero) {
+          Odbc32.SQLDisconnect(connectionHandle);
+          Odbc32.SQLFreeHandle(Odbc32.HandleType.SQL_HANDLE_DBC, connectionHandle);
+        }
+        if(environmentHandle != IntPtr.Zero) Odbc32.SQLFreeHandle(Odbc32.HandleType.SQL_HANDLE_ENV, environmentHandle);
+      }
+      return result.ToArray();
+    }
+
     public static string[] GetInstalledDrivers() {
       List<string> drivers = new List<string>();
 

@@ -74,7 +74,7 @@ namespace TalveVo.UI.WizardPanes {
             // Postback counts as configured only when it exists and has a non-empty connection
             // string.
             if (provider.Postback != null
-               && provider.Postback.DataSource.ConnectionString.Length > 0) {
+               && !string.IsNullOrEmpty(provider.Postback.DataSource.ConnectionString)) {
 
                if (provider.Postback.DataSource.Dsn != null
                    && provider.Postback.DataSource.Dsn.Length > 0) {

@@ -11,6 +11,7 @@ namespace TalveVo.UI.WizardPanes
 			: base(TalveVoBatch.MailClasses, paneId, profile, operation, HelpId.Pro_Shipper_Wiz_Mail_Class_Codes)
 		{
 			textBox1.Text = "To add a mail class code, use the Add Mail Class Code fields below.  To delete a code, select it in the table below and press the DELETE key on your keyboard.";
+			textBox1.TabStop = false;
 			groupBox1.Text = "Add Mail Class Code";
 			Text = "Mail Class Codes";
 			listViewCodes.Columns[1].Text = "Mail Class Codes";
@@ -53,6 +54,7 @@ namespace TalveVo.UI.WizardPanes
 			: base(TalveVoBatch.TrackingServices, paneId, profile, operation, HelpId.Pro_Shipper_Wiz_Define_Tracking_Codes)
 		{
 			textBox1.Text = "To add a tracking service code, use the Add Tracking Service Code fields below.  To delete a code, select it in the table below and press the DELETE key on your keyboard.";
+			textBox1.TabStop = false;
 			groupBox1.Text = "Add Tracking Service Code";
 			Text = "Tracking Service Codes";
 			listViewCodes.Columns[1].Text = "Tracking Service Codes";
@@ -81,6 +83,7 @@ namespace TalveVo.UI.WizardPanes
 			: base(TalveVoBatch.StatusCodes, paneId, profile, operation, HelpId.Pro_Shipper_Wiz_Status_Codes)
 		{
 			textBox1.Text = "To add an order status code, use the Add Status Code fields below.  To delete a code, select it in the table below and press the DELETE key on your keyboard.";
+			textBox1.TabStop = false;
 			groupBox1.Text = "Add Status Code";
 			Text = "Status Codes";
 			listViewCodes.Columns[1].Text = "Status Codes";

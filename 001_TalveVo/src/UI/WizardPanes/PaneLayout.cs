@@ -54,15 +54,16 @@ namespace TalveVo.UI.WizardPanes
 		internal static void Fill(Form pane, Panel panel, TextBox warning, string title, int width, int height, params Control[] controls)
 		{
 			pane.SuspendLayout();
+			panel.SuspendLayout();
 			panel.Controls.AddRange(controls);
 			panel.Size = new Size(width, height);
 			warning.Location = new Point(0, height - 45);
 			warning.Size = new Size(width, 45);
-			pane.AutoScaleDimensions = new SizeF(6F, 13F);
-			pane.AutoScaleMode = AutoScaleMode.Font;
 			pane.ClientSize = new Size(width + 25, height + 25);
 			pane.FormBorderStyle = FormBorderStyle.FixedSingle;
 			pane.Text = title;
+			panel.ResumeLayout(false);
+			panel.PerformLayout();
 			pane.ResumeLayout(false);
 		}
 

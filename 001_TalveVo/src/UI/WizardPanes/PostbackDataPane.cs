@@ -55,6 +55,7 @@ namespace TalveVo.UI.WizardPanes
 				label.AutoSize = true;
 				ComboBox combo = PaneLayout.At(new ComboBox(), 150, 4 + 26 * i, 200);
 				combo.DropDownStyle = ComboBoxStyle.DropDownList;
+				combo.Name = "comboBox" + PostbackFields[i];
 				fieldCombos.Add(PostbackFields[i], combo);
 				panelFields.Controls.Add(label);
 				panelFields.Controls.Add(combo);
@@ -69,7 +70,7 @@ namespace TalveVo.UI.WizardPanes
 			textBoxPrintDateFormat.Text = odbcProvider.PrintDateFormat;
 
 			PaneLayout.Fill(this, panel1, textBoxWarning, "Postback Data", 380, 440,
-				PaneLayout.Instructions("Select the table that receives the results of printed orders, and the column for each value. The Order ID column finds the row to update.", 370, 36),
+				PaneLayout.Instructions("Choose the table and a column for each result of a printed order. The Order ID column finds the row to update.", 370, 36),
 				PaneLayout.FieldLabel("Table:", 8, 47), comboBoxDbTables, panelFields, buttonMailpiece, buttonMailClass, buttonWeight,
 				PaneLayout.FieldLabel("Mail Date:", 8, 343), textBoxMailDateFormat,
 				PaneLayout.FieldLabel("Print Date:", 8, 369), textBoxPrintDateFormat);
