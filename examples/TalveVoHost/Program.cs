@@ -15,6 +15,13 @@ public static class TalveVoHost
 	{
 		Type type = typeof(ITalveVoBatch).Assembly.GetTypes().Single(t =>
 			t.GetCustomAttributes(typeof(ProgIdAttribute), false).Cast<ProgIdAttribute>().Any(p => p.Value.EndsWith(".TalveVoBatch")));
+		// The host installs the add-in's transforms in its application-data folder.
+		string transforms = SmuiApi.GetTransformsFolder();
+		Directory.CreateDirectory(transforms);
+		foreach (string file in Directory.GetFiles(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Transforms"), "*.xslt"))
+		{
+			File.Copy(file, Path.Combine(transforms, Path.GetFileName(file)), true);
+		}
 		ITalveVoBatch addIn = (ITalveVoBatch)Activator.CreateInstance(type);
 		SetHostLists(addIn);
 		return addIn;
