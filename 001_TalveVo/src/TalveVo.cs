@@ -6,7 +6,7 @@ using TalveVo.BatchShippingServer;
 
 namespace TalveVo
 {
-    partial class TalveVo
+    public partial class BatchShippingApi
     {
         /// <summary>
         /// Method to create a batch
@@ -324,7 +324,7 @@ namespace TalveVo
         public BatchResult removeItemFromBatch(DbBatchInfo batch, String uniqueIDCriteria, int itemID, Boolean removeAllBatchItems)
         {
                         string resultText = "";
-            stampServer.RemoveItemFromBatch(out resultText, batch.batchID, null, null, null, false);
+            stampServer.RemoveItemFromBatch(out resultText, batch.batchID, uniqueIDCriteria, itemID, null, removeAllBatchItems);
             setResultText(resultText);
             BatchResult batchResult = new BatchResult(resultText);
 
