@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using System.IO;
+using System.Text;
 using System.Linq;
 using System.Xml;
 using System.Xml.Serialization;
@@ -114,11 +114,12 @@ namespace TalveVo.DataProviders.WebStores
             XmlSerializer serializer = new XmlSerializer(typeof(Print), new XmlRootAttribute("Print") { Namespace = Namespaces.BatchProcessingV1 });
             XmlSerializerNamespaces namespaces = new XmlSerializerNamespaces();
             namespaces.Add(string.Empty, Namespaces.BatchProcessingV1);
-            using (StringWriter writer = new StringWriter())
+            StringBuilder xml = new StringBuilder();
+            using (XmlWriter writer = XmlWriter.Create(xml, new XmlWriterSettings { OmitXmlDeclaration = true }))
             {
                 serializer.Serialize(writer, print ?? new Print(), namespaces);
-                return BoingDocument.CreateFromString(writer.ToString());
             }
+            return BoingDocument.CreateFromString(xml.ToString());
         }
 
         private Print GetShipments(string storeId, ShipmentType type, DateTime? minDate, DateTime? maxDate, bool idsOnly, string[] shipmentIds, GetShipmentFilter filter, ref DateTime? lastRefreshStoreTime, ref DateTime? lastRefreshMerchantTime)
