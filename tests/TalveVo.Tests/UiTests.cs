@@ -89,6 +89,20 @@ public class UiTests
 			"INSERT INTO wizard VALUES ('W1', '" + DateTime.Today.ToString("yyyy-MM-dd") + "', 'Grace Hopper', NULL)");
 	}
 
+	/// <summary>
+	/// A saved ODBC profile over the wizard table with only the Order ID mapped.
+	/// </summary>
+	static Profile SavedOdbcProfile(string name)
+	{
+		MakeOrdersTable();
+		Profile profile = new Profile(ProviderType.Odbc);
+		OdbcProvider odbc = (OdbcProvider)profile.Provider;
+		odbc.Import.DataSource.ConnectionString = "DSN=" + Host.Dsn + ";";
+		odbc.Import.DataSource.TableName = "wizard";
+		odbc.Import.FieldMap.Add(OdbcFieldId.OrderId, "OrderID");
+		return Host.Save(profile, name);
+	}
+
 	[Fact]
 	public void NewOdbcProfileIsMadeFromAnExistingDataSource()
 	{
@@ -119,13 +133,7 @@ public class UiTests
 	[Fact]
 	public void RenamingAnOdbcProfileMovesItsFile()
 	{
-		MakeOrdersTable();
-		Profile profile = new Profile(ProviderType.Odbc);
-		OdbcProvider odbc = (OdbcProvider)profile.Provider;
-		odbc.Import.DataSource.ConnectionString = "DSN=" + Host.Dsn + ";";
-		odbc.Import.DataSource.TableName = "wizard";
-		odbc.Import.FieldMap.Add(OdbcFieldId.OrderId, "OrderID");
-		Host.Save(profile, "Before");
+		Profile profile = SavedOdbcProfile("Before");
 		string oldFile = profile.diskFileName;
 		string newName = "After " + Guid.NewGuid().ToString("N").Substring(0, 6);
 		EditOdbcProfileWizard wizard = new EditOdbcProfileWizard(null, profile, true);
@@ -170,13 +178,7 @@ public class UiTests
 	[Fact]
 	public void ActivatingRequiresTheOrderDate()
 	{
-		MakeOrdersTable();
-		Profile profile = new Profile(ProviderType.Odbc);
-		OdbcProvider odbc = (OdbcProvider)profile.Provider;
-		odbc.Import.DataSource.ConnectionString = "DSN=" + Host.Dsn + ";";
-		odbc.Import.DataSource.TableName = "wizard";
-		odbc.Import.FieldMap.Add(OdbcFieldId.OrderId, "OrderID");
-		Host.Save(profile, "Activate");
+		Profile profile = SavedOdbcProfile("Activate");
 		ActivateOdbcProfileWizard wizard = new ActivateOdbcProfileWizard(null, profile, true);
 		Drive(wizard,
 			() => { On(wizard, "MapFields"); wizard.GoSave(); },

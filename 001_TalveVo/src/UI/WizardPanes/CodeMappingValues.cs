@@ -32,6 +32,39 @@ namespace TalveVo.UI.WizardPanes
 			return values.TryGetExternalNameFromDisplayName(displayName, out externalName) ? externalName : displayName;
 		}
 
+		/// <summary>
+		/// Words the dialog for the codes it maps, such as "Mail Class".
+		/// </summary>
+		protected void Describe(string codes)
+		{
+			textBox1.TabStop = false;
+			textBox1.Text = "To add a " + codes.ToLowerInvariant() + " code, use the Add " + codes + " Code fields below.  To delete a code, select it in the table below and press the DELETE key on your keyboard.";
+			groupBox1.Text = "Add " + codes + " Code";
+			Text = codes + " Codes";
+			listViewCodes.Columns[1].Text = codes + " Codes";
+		}
+
+		/// <summary>
+		/// Writes the list to the import map, or for a postback mapping to the postback map; an
+		/// existing profile is saved at once.
+		/// </summary>
+		protected void SaveAndClose(StringMap importMap, StringMap postbackMap)
+		{
+			if (IsImportMapping() || postbackMap == null)
+			{
+				SaveToProfileImportMap(importMap);
+			}
+			else
+			{
+				SaveToProfilePostbackMap(postbackMap);
+			}
+			if (!OperationIsOdbcNewProfile())
+			{
+				ProfileManager.SaveProfile(LooseProfile);
+			}
+			Close();
+		}
+
 		protected void PopulateDisplayNameCombo(T[] items)
 		{
 			comboBoxMapsTo.Items.Clear();
