@@ -109,14 +109,9 @@ namespace TalveVo.Profiles
                     serializer.Serialize(writer, clone);
                 }
 
-                string oldPath = profile.diskFileName;
-                if (!string.IsNullOrEmpty(oldPath) && oldPath != path)
+                if (profile.diskFileName != path)
                 {
-                    profiles.Remove(oldPath);
-                    if (File.Exists(oldPath))
-                    {
-                        File.Delete(oldPath);
-                    }
+                    Forget(profile.diskFileName);
                 }
                 profile.diskFileName = path;
                 profiles[path] = new Entry { Profile = profile, LastWriteTimeUtc = File.GetLastWriteTimeUtc(path) };
@@ -130,15 +125,22 @@ namespace TalveVo.Profiles
         {
             lock (sync)
             {
-                string path = profile.diskFileName;
-                if (!string.IsNullOrEmpty(path))
+                Loaded();
+                Forget(profile.diskFileName);
+            }
+        }
+
+        /// <summary>
+        /// Deletes a profile file and drops its loaded profile.
+        /// </summary>
+        private static void Forget(string path)
+        {
+            if (!string.IsNullOrEmpty(path))
+            {
+                profiles.Remove(path);
+                if (File.Exists(path))
                 {
-                    if (File.Exists(path))
-                    {
-                        File.Delete(path);
-                    }
-                    Loaded();
-                    profiles.Remove(path);
+                    File.Delete(path);
                 }
             }
         }

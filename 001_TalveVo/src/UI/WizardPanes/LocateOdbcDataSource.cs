@@ -71,11 +71,6 @@ namespace TalveVo.UI.WizardPanes
 			return true;
 		}
 
-		public override NavigationButtons GetNavButtons(WizardOperation operation)
-		{
-			return PaneLayout.Buttons(true, true, false, false);
-		}
-
 		public override WizardPaneId GetNextForm(out WizardOperation nextOperation)
 		{
 			nextOperation = Operation;

@@ -44,11 +44,6 @@ namespace TalveVo.UI.WizardPanes
 			get { return Types[System.Array.FindIndex(radioButtons, r => r.Checked)]; }
 		}
 
-		public override NavigationButtons GetNavButtons(WizardOperation operation)
-		{
-			return PaneLayout.Buttons(true, true, false, false);
-		}
-
 		public override WizardPaneId GetNextForm(out WizardOperation nextOperation)
 		{
 			nextOperation = Operation;

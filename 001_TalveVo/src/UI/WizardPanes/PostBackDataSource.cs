@@ -28,11 +28,6 @@ namespace TalveVo.UI.WizardPanes
 				radioButtonNone, radioButtonSame, radioButtonOther);
 		}
 
-		public override NavigationButtons GetNavButtons(WizardOperation operation)
-		{
-			return PaneLayout.Buttons(true, true, false, false);
-		}
-
 		public override WizardPaneId GetNextForm(out WizardOperation nextOperation)
 		{
 			nextOperation = Operation;
