@@ -116,10 +116,11 @@ public class UiTests
 			() => { On(wizard, "MapFields"); Assert.True(Find<TextBox>(wizard, "textBoxWarning").Visible); },
 			() => { Select(wizard, "comboBoxOrderId", "OrderID"); Select(wizard, "comboBoxOrderDate", "OrderDate"); wizard.GoNext(); },
 			() => { On(wizard, "PostBackDataSource"); wizard.GoNext(); },
-			() => { On(wizard, "PostbackDataPane"); Select(wizard, "comboBoxOrderId", "OrderID"); Select(wizard, "comboBoxTrackingNumber", "TrackNumber"); wizard.GoNext(); },
+			() => { On(wizard, "PostbackDataPane"); Assert.True(((Panel)Find<ComboBox>(wizard, "comboBoxStatus").Parent).VerticalScroll.Visible);
+				Select(wizard, "comboBoxOrderId", "OrderID"); Select(wizard, "comboBoxTrackingNumber", "TrackNumber"); wizard.GoNext(); },
 			() => { On(wizard, "EditProfileName"); Find<TextBox>(wizard, "textBoxName").Text = " "; wizard.GoNext(); },
 			() => { On(wizard, "EditProfileName"); Find<TextBox>(wizard, "textBoxName").Text = name; wizard.GoNext(); },
-			() => { On(wizard, "ReturnAddressHiddenPostage"); wizard.GoDone(); });
+			() => { On(wizard, "ReturnAddressHiddenPostage"); Assert.Null(Application.OpenForms.OfType<WizardFrame>().Single().AcceptButton); wizard.GoDone(); });
 
 		Profile profile = Saved(name);
 		OdbcProvider odbc = (OdbcProvider)profile.Provider;

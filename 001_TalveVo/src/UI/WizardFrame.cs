@@ -70,7 +70,7 @@ namespace TalveVo.UI
 				Panel panel = crumb.Pane.MainPanel;
 				panel.Location = new Point(Spacing, Spacing);
 				Controls.Add(panel);
-				RewrapText(panel);
+				RedoLayout(panel);
 				Text = crumb.Pane.Text;
 				ClientSize = new Size(Math.Max(panel.Width + 2 * Spacing, 6 * 81 + 2 * Spacing), panel.Height + Spacing + buttonRow.Height);
 				NavigationButtons buttons = crumb.Buttons ?? new NavigationButtons();
@@ -80,19 +80,20 @@ namespace TalveVo.UI
 				buttonSave.Visible = buttons.Save;
 				buttonCancel.Visible = buttons.Cancel;
 				buttonHelp.Visible = buttons.Help;
-				AcceptButton = buttons.Next ? buttonNext : buttons.Done ? buttonDone : buttons.Save ? buttonSave : null;
 			}
 			ResumeLayout(true);
 		}
 
 		/// <summary>
 		/// Mono wraps a multiline text box added to a shown window at its default width until
-		/// the text is set again.
+		/// the text is set again, and shows a scrolling panel's scroll bars only once the panel
+		/// is laid out again.
 		/// </summary>
-		private static void RewrapText(Control parent)
+		private static void RedoLayout(Control parent)
 		{
 			foreach (Control control in parent.Controls)
 			{
+				control.PerformLayout();
 				TextBox textBox = control as TextBox;
 				if (textBox != null && textBox.Multiline)
 				{
@@ -100,7 +101,7 @@ namespace TalveVo.UI
 					textBox.Text = string.Empty;
 					textBox.Text = text;
 				}
-				RewrapText(control);
+				RedoLayout(control);
 			}
 		}
 
