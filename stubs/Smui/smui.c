@@ -1,12 +1,14 @@
 /*
  * Stand-in for Smui.dll, the host postage program's own native library, which the add-in
- * calls through SmuiApi. Built as libSmui.so beside TalveVo.dll. It logs, answers signed in,
- * and answers the mailpiece and international-service questions from the table below; the
+ * calls through SmuiApi. Built as libSmui.so beside TalveVo.dll. It logs, answers signed in
+ * (unless SMUI_SIGNED_OUT, below, says otherwise), and answers the mailpiece and
+ * international-service questions from the table below; the
  * account's app capabilities answer "not enabled" unless a test turns one on with
  * SmuiTestSetAppCaps.
  *
  * Settings (environment): SMUI_LOG names the log file (else stderr); SMUI_CANCEL_PROGRESS=1
- * makes progress report a cancel; a debug-registry value NAME is read from the variable NAME.
+ * makes progress report a cancel; SMUI_SIGNED_OUT=1 makes it answer signed out; a debug-registry
+ * value NAME is read from the variable NAME.
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -80,7 +82,11 @@ const char *ShipperPreprocessXml(const char *xml)
     return copy;
 }
 
-int32_t ShipperIsConnected(void) { return 1; }
+int32_t ShipperIsConnected(void)
+{
+    const char *signed_out = getenv("SMUI_SIGNED_OUT");
+    return !(signed_out && strcmp(signed_out, "1") == 0);
+}
 
 const char *ShipperGetBatchShippingAuthenticator(void) { return "smui-stand-in-sign-in"; }
 

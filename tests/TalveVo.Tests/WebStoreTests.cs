@@ -104,7 +104,7 @@ public class WebStoreTests : IClassFixture<BatchServerFixture>
 	}
 
 	[Fact]
-	public void StoreInErrorAndServerDownGiveTheErrorMessage()
+	public void StoreInErrorServerDownAndSignedOutGiveTheirErrors()
 	{
 		new WebClient().DownloadString(fixture.Server.BaseUrl + "edit?id=ws1&status=error&message=Store%20token%20expired");
 		Assert.Contains("GetErrorMessage: Store token expired", fixture.Run("postback", PrintResult("s4")));
@@ -113,11 +113,20 @@ public class WebStoreTests : IClassFixture<BatchServerFixture>
 		fixture.PointHostAt("http://localhost:9/batch/batchv3.asmx");
 		try
 		{
-			Assert.Contains("GetErrorMessage:", fixture.Run("orders", "ws1", from, to));
+			Assert.Contains("Error 0x8004FC9D: Server Error", fixture.Run("orders", "ws1", from, to));
 		}
 		finally
 		{
 			fixture.PointHostAt(fixture.Server.ServiceUrl);
+		}
+		Environment.SetEnvironmentVariable("SMUI_SIGNED_OUT", "1");
+		try
+		{
+			Assert.Contains("Error 0x8004FC9C", fixture.Run("orders", "ws1", from, to));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("SMUI_SIGNED_OUT", null);
 		}
 	}
 }

@@ -41,6 +41,8 @@ namespace TalveVo.DataProviders.WebStores
     /// <summary>
     /// A thin client over the batch-shipping web service. The service URL is BatchV3's default
     /// unless the host program's .config names another under the appSettings key BatchServerUrl.
+    /// A call made while the host is signed out raises LoginRequiredException; a call that fails
+    /// raises BatchServerException with the failure as its inner exception.
     /// </summary>
     public class BatchServerInterface
     {
@@ -85,6 +87,30 @@ namespace TalveVo.DataProviders.WebStores
             return client;
         }
 
+        private T Call<T>(Func<BatchV3, T> call)
+        {
+            if (!SmuiApi.IsConnected())
+            {
+                throw new LoginRequiredException("Please sign in to reach your web stores.");
+            }
+            try
+            {
+                using (BatchV3 client = CreateClient())
+                {
+                    return call(client);
+                }
+            }
+            catch (Exception e)
+            {
+                throw new BatchServerException(e);
+            }
+        }
+
+        private void Call(Action<BatchV3> call)
+        {
+            Call(client => { call(client); return true; });
+        }
+
         /// <summary>
         /// Gets the identities of a store's shipments: pending ones by modified date, history
         /// ones by ship date.
@@ -127,24 +153,22 @@ namespace TalveVo.DataProviders.WebStores
             bool byModifiedDate = type == ShipmentType.Pending;
             DateTime? modifiedFrom = byModifiedDate ? minDate : null, modifiedTo = byModifiedDate ? maxDate : null;
             DateTime? shipFrom = byModifiedDate ? null : minDate, shipTo = byModifiedDate ? null : maxDate;
-            using (BatchV3 client = CreateClient())
-            {
-                return client.GetShipments(ref authenticator, storeId, type, byModifiedDate,
-                    modifiedFrom, modifiedFrom.HasValue, modifiedTo, modifiedTo.HasValue,
-                    shipFrom, shipFrom.HasValue, shipTo, shipTo.HasValue,
-                    idsOnly, shipmentIds, filter.Mappings, filter.XPath,
-                    out lastRefreshStoreTime, out lastRefreshMerchantTime);
-            }
+            DateTime? storeTime = null, merchantTime = null;
+            Print print = Call(client => client.GetShipments(ref authenticator, storeId, type, byModifiedDate,
+                modifiedFrom, modifiedFrom.HasValue, modifiedTo, modifiedTo.HasValue,
+                shipFrom, shipFrom.HasValue, shipTo, shipTo.HasValue,
+                idsOnly, shipmentIds, filter.Mappings, filter.XPath,
+                out storeTime, out merchantTime));
+            lastRefreshStoreTime = storeTime;
+            lastRefreshMerchantTime = merchantTime;
+            return print;
         }
 
         public void UpdateShipment(PostbackData data)
         {
-            using (BatchV3 client = CreateClient())
-            {
-                client.UpdateShipment(ref authenticator, data.shipmentId, data.postageCost, data.trackingNumber ?? string.Empty,
-                    data.markAsShipped, data.shipDate, data.shipDate.HasValue, data.markAsDeleted, data.markAsUndeleted,
-                    !string.IsNullOrEmpty(data.mailClass), data.mailClass ?? string.Empty);
-            }
+            Call(client => client.UpdateShipment(ref authenticator, data.shipmentId, data.postageCost, data.trackingNumber ?? string.Empty,
+                data.markAsShipped, data.shipDate, data.shipDate.HasValue, data.markAsDeleted, data.markAsUndeleted,
+                !string.IsNullOrEmpty(data.mailClass), data.mailClass ?? string.Empty));
         }
 
         /// <summary>
@@ -152,10 +176,10 @@ namespace TalveVo.DataProviders.WebStores
         /// </summary>
         public string CreateWebStore(string storeType, ref string webStoreName)
         {
-            using (BatchV3 client = CreateClient())
-            {
-                return client.CreateWebStore(ref authenticator, storeType, out webStoreName);
-            }
+            string name = null;
+            string storeId = Call(client => client.CreateWebStore(ref authenticator, storeType, out name));
+            webStoreName = name;
+            return storeId;
         }
 
         public string GetSetupUrl(string storeId)
@@ -170,10 +194,7 @@ namespace TalveVo.DataProviders.WebStores
 
         private string GetUrl(Operation operation, string storeId)
         {
-            using (BatchV3 client = CreateClient())
-            {
-                return client.GetURL(ref authenticator, operation, storeId);
-            }
+            return Call(client => client.GetURL(ref authenticator, operation, storeId));
         }
 
         /// <summary>
@@ -181,10 +202,7 @@ namespace TalveVo.DataProviders.WebStores
         /// </summary>
         public MerchantInfo[] GetWebStores()
         {
-            using (BatchV3 client = CreateClient())
-            {
-                return client.GetWebStores(ref authenticator) ?? new MerchantInfo[0];
-            }
+            return Call(client => client.GetWebStores(ref authenticator)) ?? new MerchantInfo[0];
         }
 
         /// <summary>
@@ -200,18 +218,12 @@ namespace TalveVo.DataProviders.WebStores
         /// </summary>
         public WebStoreType[] GetAllWebStoreTypes()
         {
-            using (BatchV3 client = CreateClient())
-            {
-                return client.GetAllWebStoreTypes(ref authenticator) ?? new WebStoreType[0];
-            }
+            return Call(client => client.GetAllWebStoreTypes(ref authenticator)) ?? new WebStoreType[0];
         }
 
         public void DeleteWebStore(string storeId)
         {
-            using (BatchV3 client = CreateClient())
-            {
-                client.DeleteWebStore(ref authenticator, storeId);
-            }
+            Call(client => client.DeleteWebStore(ref authenticator, storeId));
         }
     }
 }

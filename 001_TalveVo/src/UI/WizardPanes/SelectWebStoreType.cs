@@ -26,10 +26,10 @@ namespace TalveVo.UI.WizardPanes
 			{
 				listBoxTypes.Items.AddRange(BatchServerInterface.Instance.GetAllWebStoreTypes());
 			}
-			catch (Exception e)
+			catch (BatchServerException e)
 			{
 				SmuiApi.LogMessage(e);
-				ShowWarning("The web store types could not be read from the server: " + e.Message);
+				ShowWarning("The web store types could not be read from the server: " + e.InnerException.Message);
 			}
 		}
 
