@@ -27,7 +27,7 @@ namespace BatchShippingServerStandIn
         private class Item
         {
             public int ItemID;
-            public string UniqueID, Notes, MailClass, Pieces, Rate, ShipDate, Amount, Length, Width, Height, EmailAddress, Extras, Status = "Pending", TrackingNumber;
+            public string UniqueID, Notes, MailClass, Pieces, Rate, ShipDate, Amount, Length, Width, Height, EmailAddress, Status = "Pending", TrackingNumber;
             public int Weight, WeightOz;
             public DbAddress ReturnAddress, Recipient;
             public ExtraService[] ExtraServices;
@@ -135,11 +135,16 @@ namespace BatchShippingServerStandIn
             string amount, string length, string width, string height, ExtraService[] extraServices, string emailAddress, string xmlMailingBatchItemExtras,
             string reserved1, string reserved2, string reserved3, string reserved4, string reserved5)
         {
-            resultText = Add(batchID, countItemsToAdd, out countItemsAdded, () => new Item
+            resultText = Add(batchID, countItemsToAdd, out countItemsAdded, () =>
             {
-                ReturnAddress = returnAddress, UniqueID = uniqueID, Notes = notes, MailClass = mailClass, Weight = weight, Pieces = pieces, Rate = rate,
-                ShipDate = shipDate, Recipient = recipient, WeightOz = weightOz, Amount = amount, Length = length, Width = width, Height = height,
-                ExtraServices = extraServices, EmailAddress = emailAddress, Extras = xmlMailingBatchItemExtras
+                Item item = new Item
+                {
+                    ReturnAddress = returnAddress, UniqueID = uniqueID, Notes = notes, MailClass = mailClass, Weight = weight, Pieces = pieces, Rate = rate,
+                    ShipDate = shipDate, Recipient = recipient, WeightOz = weightOz, Amount = amount, Length = length, Width = width, Height = height,
+                    ExtraServices = extraServices, EmailAddress = emailAddress
+                };
+                Apply(item, null, null, null, null, 0, null, null, null, null, 0, null, null, null, null, null, xmlMailingBatchItemExtras);
+                return item;
             });
         }
 
@@ -337,11 +342,16 @@ namespace BatchShippingServerStandIn
             resultText = batch == null ? NotFound : Ok;
         }
 
+        /// <summary>
+        /// The receipt's amount is what is left to pay for the batch's postage.
+        /// </summary>
         public void PrintBatchPackingReceipt(out string resultText, byte[] batchID, string packingReceiptPrinterType, int numItemsToCheck, int numItemsToPrint, out decimal packingReceiptAmount)
         {
-            int pages;
+            int pages, lastItemID, labels, dateAdvance;
+            decimal postage, accountBalance, registeredMail, serviceFees, dueTotal, dalteDorInsurance, uSPSInsurance;
             GetBatchPackingReceiptPageCount(out resultText, batchID, numItemsToCheck, numItemsToPrint, out pages);
-            packingReceiptAmount = 0m;
+            Totals(batchID, out lastItemID, out postage, out packingReceiptAmount, out accountBalance, out labels, out registeredMail, out serviceFees,
+                out dueTotal, out dateAdvance, out dalteDorInsurance, out uSPSInsurance);
             if (resultText == Ok && !PrinterTypes.Contains(packingReceiptPrinterType))
             {
                 resultText = "400 Unknown printer type";
