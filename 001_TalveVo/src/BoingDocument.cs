@@ -232,7 +232,8 @@ namespace TalveVo
                 // the same message, so callers see one exception type.
                 try
                 {
-                    xform.Load(System.IO.Path.Combine(SmuiApi.GetTransformsFolder(), "dazzle-to-daltedor.xslt"));
+                    DazzleStylesheetLocation = System.IO.Path.Combine(SmuiApi.GetTransformsFolder(), "dazzle-to-daltedor.xslt");
+                    xform.Load(DazzleStylesheetLocation);
                 }
                 catch (DirectoryNotFoundException)
                 {
@@ -394,6 +395,9 @@ namespace TalveVo
                     using (new ScopedTimer("BoingDocument.Preprocess"))
                     {
                         string xml = SmuiApi.PreprocessXml(doc);
+                        // The text is parsed on its own first, so malformed text leaves doc as
+                        // loaded.
+                        new XmlDocument().LoadXml(xml);
                         // Replaces the whole document with the preprocessed text. Nodes obtained
                         // before this call are no longer part of doc.
                         doc.LoadXml(xml);

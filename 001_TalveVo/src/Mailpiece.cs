@@ -35,12 +35,12 @@ namespace TalveVo
 		// Operator== - compare two mailpieces by their enum values.
 		//
 		public static bool operator== (Mailpiece lhs, Mailpiece rhs)
-			{ return lhs.EnumValue == rhs.EnumValue; }
+			{ return ReferenceEquals(lhs, rhs) || (!ReferenceEquals(lhs, null) && lhs.Equals(rhs)); }
 
 		// Operator!= - compare two mailpieces by their enum values.
 		//
 		public static bool operator!= (Mailpiece lhs, Mailpiece rhs)
-			{ return lhs.EnumValue != rhs.EnumValue; }
+			{ return !(lhs == rhs); }
 
 		// Mailpiece.Equals - compare this mailpiece to another for value equality.
 		//

@@ -111,7 +111,9 @@ namespace TalveVo
             searchOrderIdWithoutQuotes.Append(" WHERE " + commandBuilder.QuoteIdentifier(tableKeyColumnName, connection) + " = " + ToSqlLiteral(orderId, false));
 
             // Perform two queries, one with quotes for the orderid and one without so
-            // that we can determine if it is a char or a number when we see the data types
+            // that we can determine if it is a char or a number when we see the data types.
+            // When both fail, the last error is raised rather than guessing at the row.
+            Exception lookupError = null;
             foreach (string queryString in new string[] { searchOrderIdWithQuotes.ToString(), searchOrderIdWithoutQuotes.ToString() })
             {
                 bool dbAccessSuccess = true;
@@ -136,9 +138,10 @@ namespace TalveVo
                     }
                     isRowFound = reader.HasRows;
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
                     dbAccessSuccess = false;
+                    lookupError = ex;
                 }
                 finally
                 {
@@ -147,10 +150,10 @@ namespace TalveVo
                 }
 
                 if (dbAccessSuccess)
-                    break;
+                    return isRowFound;
             }
-            
-            return isRowFound;
+
+            throw lookupError;
         }
 
         private Dictionary<OdbcFieldId, string> GetPrintData(BoingDocument printResult)
@@ -229,16 +232,16 @@ namespace TalveVo
                         case OdbcFieldId.MailDate:
                             DateTime mailDate = DateTime.Parse(printDataValue);
                             if(postbackField.FieldType == typeof(DateTime))
-                                postbackField.Value = mailDate.ToString("MM/dd/yyyy HH:mm:ss");
+                                postbackField.Value = mailDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                             else
-                                postbackField.Value = mailDate.ToString(odbcProvider.MailDateFormat);
+                                postbackField.Value = mailDate.ToString(odbcProvider.MailDateFormat, CultureInfo.InvariantCulture);
                             break;
                         case OdbcFieldId.PrintDate:
                             DateTime printDate = DateTime.Parse(printDataValue);
                             if (postbackField.FieldType == typeof(DateTime))
-                                postbackField.Value = printDate.ToString("MM/dd/yyyy HH:mm:ss");
+                                postbackField.Value = printDate.ToString("MM/dd/yyyy HH:mm:ss", CultureInfo.InvariantCulture);
                             else
-                                postbackField.Value = printDate.ToString(odbcProvider.PrintDateFormat);
+                                postbackField.Value = printDate.ToString(odbcProvider.PrintDateFormat, CultureInfo.InvariantCulture);
                             break;
                         case OdbcFieldId.Weight:
                             if (string.IsNullOrEmpty(printDataValue))
@@ -248,8 +251,8 @@ namespace TalveVo
                                 postbackField.Value = printDataValue;
                             else
                             {
-                                double weightInPounds = Convert.ToDouble(printDataValue) / 16.0;
-                                postbackField.Value = weightInPounds.ToString("f2");
+                                double weightInPounds = Convert.ToDouble(printDataValue, CultureInfo.InvariantCulture) / 16.0;
+                                postbackField.Value = weightInPounds.ToString("f2", CultureInfo.InvariantCulture);
                             }
                             break;
                         default:

@@ -671,10 +671,10 @@ namespace TalveVo
             // the query-string rows are never read.
             if(numItemToCheck >0 && resultText.Equals("200"))
             {
-                // The array is sized by totalItemCount, so batchItemQueryString needs a row for
-                // every index below it, each with at least 68 columns.
-                batchItemProperties = new DbBatchItemProperties[totalItemCount];
-                for (int x = 0; x < totalItemCount; x++)
+                // The array is sized by the rows returned, one page of up to 50 even when
+                // totalItemCount counts more; each row has at least 68 columns.
+                batchItemProperties = new DbBatchItemProperties[batchItemQueryString.Length];
+                for (int x = 0; x < batchItemQueryString.Length; x++)
                 {
                     batchItemProperties[x] = new DbBatchItemProperties();
                     // Every entry receives the same whole XML string, not a per-item slice.
@@ -780,8 +780,8 @@ namespace TalveVo
                 else
                 {
                     // The first entry carries the XML string in both its query-string and itemID
-                    // properties.
-                    batchItemProperties = new DbBatchItemProperties[totalItemCount];
+                    // properties, so there is room for it even when no item matches.
+                    batchItemProperties = new DbBatchItemProperties[Math.Max(1, totalItemCount)];
                     batchItemProperties[0] = new DbBatchItemProperties();
                     batchItemProperties[0].batchItemQueryString = batchItemXMLQueryString;
                     batchItemProperties[0].itemID = batchItemXMLQueryString;
@@ -789,9 +789,10 @@ namespace TalveVo
                 if (returnBatchItemQueryString)
                 {
 
-                    // When rows are requested, the loop replaces entry 0 with a fresh object, so
-                    // the XML string set above is no longer on it.
-                    for (int x = 0; x < totalItemCount; x++)
+                    // When rows are requested, the array holds one fresh object per row returned,
+                    // so the XML string set above is no longer on entry 0.
+                    batchItemProperties = new DbBatchItemProperties[batchItemQueryString.Length];
+                    for (int x = 0; x < batchItemQueryString.Length; x++)
                     {
                         batchItemProperties[x] = new DbBatchItemProperties();
                         batchItemProperties[x].itemID = batchItemQueryString[x][0];

@@ -263,9 +263,9 @@ namespace TalveVo
             System.Xml.Xsl.XslTransform transform = new System.Xml.Xsl.XslTransform();
             transform.Load(xslt,null,null);
 
-            // Output is written as UTF-8 bytes and decoded below with the same encoding, so the
-            // two must be changed together.
-            XmlTextWriter writer = new XmlTextWriter(mStream, System.Text.Encoding.UTF8);
+            // Output is written as UTF-8 bytes without a byte-order mark and decoded below with the
+            // same encoding, so the two must be changed together.
+            XmlTextWriter writer = new XmlTextWriter(mStream, new System.Text.UTF8Encoding(false));
             transform.Transform(xmlDoc, null, writer, null);
 
             string str = System.Text.Encoding.UTF8.GetString(mStream.ToArray());

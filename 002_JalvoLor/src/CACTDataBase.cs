@@ -10,8 +10,8 @@ namespace JalvoLor
 	public class CACTDataBase : IActDatabase
 	{
 		/// <summary>
-		/// Stays null until Logon runs, so IsOpen, Close, RecordCount and DeleteContact throw a
-		/// null reference if they are called before Logon.
+		/// Stays null until Logon runs, so Close, RecordCount and DeleteContact throw a null
+		/// reference if they are called before Logon; IsOpen then reports false.
 		/// </summary>
 		private Act.Framework.ActFramework m_ACTFM;
 		/// <summary>
@@ -31,9 +31,9 @@ namespace JalvoLor
 
 		public bool IsOpen()
 		{
-			// Reports whether the framework is logged on. It cannot report on a database that was
-			// never opened, because the field is null until Logon.
-			return m_ACTFM.IsLoggedOn;
+			// Reports whether the framework is logged on; a database that was never opened is not
+			// open.
+			return m_ACTFM != null && m_ACTFM.IsLoggedOn;
 		}
 
 		public void Close()
@@ -49,6 +49,13 @@ namespace JalvoLor
 		/// <param name="sUserPassword"></param>
 		public void Logon(string sDatabaseFile, string sActUserName, string sUserPassword)
 		{
+			// If instance already exists -> first close it and then open
+			// the actual database
+			if (m_ACTFM != null && m_ACTFM.IsLoggedOn == true)
+			{
+				m_ACTFM.LogOff();
+			}
+
 			// Open Database
 			m_ACTFM = new Act.Framework.ActFramework();
 			if (m_ACTFM == null)
@@ -56,15 +63,6 @@ namespace JalvoLor
 				// Records the out-of-memory HRESULT value. Execution carries on to the next line
 				// anyway.
 				m_ErrorCode = unchecked((int)0x8007000E);			// E_OUTOFMEMORY
-			}
-
-			// If instance already exists -> first close it and then open
-			// the actual database
-			if (m_ACTFM.IsLoggedOn == true)
-			{
-				// A framework created one line earlier is checked here, so this branch covers only
-				// a framework that reports being logged on as soon as it is constructed.
-				m_ACTFM.LogOff();
 			}
 
 			m_ACTFM.LogOn(sDatabaseFile, sActUserName, sUserPassword);

@@ -104,6 +104,17 @@ namespace BatchServerStandIn
             listener.Close();
         }
 
+        /// <summary>
+        /// The postage that a shipment was marked shipped with, for a test's own check.
+        /// </summary>
+        public double PostageOf(string shipmentId)
+        {
+            lock (stores)
+            {
+                return shipments.Single(s => s.Id == shipmentId).Postage;
+            }
+        }
+
         public static void Main(string[] args)
         {
             string[] settings = args.Where(a => a != "--seed").ToArray();

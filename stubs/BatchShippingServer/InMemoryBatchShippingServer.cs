@@ -408,8 +408,9 @@ namespace BatchShippingServerStandIn
             Batch batch = Find(batchID);
             IEnumerable<Item> items = batch == null ? new Item[0] : batch.Items.Where(i =>
                 (itemID <= 0 || i.ItemID == itemID) && (uniqueIDCriteria == null || i.UniqueID == uniqueIDCriteria));
-            items = items.Skip(Math.Max(0, startItem)).Take(numItemToCheck > 0 ? numItemToCheck : int.MaxValue).ToList();
+            // The total counts every matching item; one call returns a page of up to 50 of them.
             totalItemCount = items.Count();
+            items = items.Skip(Math.Max(0, startItem)).Take(Math.Min(numItemToCheck > 0 ? numItemToCheck : int.MaxValue, 50)).ToList();
             rows = items.Select(i => Row(batch, i)).ToArray();
             xml = new XElement("BatchItems", items.Select(i => XElement.Parse(AdminAPI.generateBatchItemXMLQueryString(new DbBatchInfo { batchID = batch.ID },
                 i.ReturnAddress, null, i.UniqueID, i.Notes, i.MailClass, i.Weight, i.Pieces, i.Rate, i.ShipDate, i.Recipient, i.WeightOz, i.Amount, i.Length,

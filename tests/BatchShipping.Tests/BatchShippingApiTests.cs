@@ -48,6 +48,24 @@ public class BatchShippingApiTests
 	}
 
 	[Fact]
+	public void ItemPropertiesComeAPageAtATime()
+	{
+		for (int i = 4; i <= 52; i++)
+		{
+			Add("U-" + i, "1.00");
+		}
+		int total = 0;
+		Assert.Equal(50, api.getBatchItemProperties(batch, new DbBatchProperties(), 0, 0, 100, ref total, null, true).Length);
+		Assert.Equal(52, total);
+		Assert.Equal(new[] { "U-51", "U-52" }, api.getBatchItemProperties(batch, new DbBatchProperties(), 0, 50, 100, ref total, null, true).Select(i => i.uniqueID));
+
+		DbBatchItemProperties[] none = api.getBatchItemPropertiesXML(batch, new DbBatchProperties(), 0, 0, 10, ref total, "U-99", null, false);
+		Assert.Equal(0, total);
+		Assert.StartsWith("<BatchItems", none.Single().batchItemQueryString);
+		Assert.Equal(3, api.getBatchItemPropertiesXML(batch, new DbBatchProperties(), 0, 49, -1, ref total, null, null, true).Length);
+	}
+
+	[Fact]
 	public void RemoveByCriteriaAndById()
 	{
 		Assert.Equal("200", api.removeItemFromBatch(batch, "U-1", 0, false).resultText);

@@ -27,6 +27,7 @@ public class AddressBookTests : IDisposable
 	public void LogonChecksPasswordAndFile()
 	{
 		var bad = new CACTDataBase();
+		Assert.False(bad.IsOpen());
 		bad.Logon(file, "Admin", "wrong");
 		Assert.False(bad.IsOpen());
 		Assert.Equal(codes.throw_EXTADDR_E_DBACCESS(), bad.Error());

@@ -123,12 +123,60 @@ public class CoreTests
 		string favorite = Host.AddIn.GetSingleScanOrder(profile.ID, "*A1");
 		Assert.Contains("<City>Philadelphia</City>", favorite);
 
-		Host.AddIn.PostbackSingleScanOrder(profile.ID, "A1", "A1-1", PrintResult(profile.ID));
+		Host.Sql("ALTER TABLE scan ADD COLUMN PrintedAt TEXT");
+		((OdbcProvider)profile.Provider).Postback.FieldMap.Add(OdbcFieldId.PrintDate, "PrintedAt");
+		Host.AddIn.PostbackSingleScanOrder(profile.ID, "A1", "A1-1", PrintResult(profile.ID).Replace("T10:15", "T15:15"));
 		Assert.Equal("9400100000000000000001", Host.Scalar("SELECT Tracking FROM scan WHERE OrderNo = 'A1'"));
+		Assert.Equal("12/06/2026 15:15:00", Host.Scalar("SELECT PrintedAt FROM scan WHERE OrderNo = 'A1'"));
 
 		Exception missing = Assert.ThrowsAny<Exception>(() => Host.AddIn.GetSingleScanOrder(profile.ID, "*ZZ9"));
 		Assert.True(Host.AddIn.CheckOrderIDNotFoundException(missing.HResult));
 		Assert.NotEmpty(Host.AddIn.GetErrorMessage());
+	}
+
+	[Fact]
+	public void PostbackToAnAppendOnlySourceWritesEachOrderOnce()
+	{
+		Profile profile = OdbcProfile("appended");
+		Host.Sql("DROP TABLE IF EXISTS results", "CREATE TABLE results (OrderNo TEXT, Tracking TEXT, Postage TEXT)");
+		OdbcProvider odbc = (OdbcProvider)profile.Provider;
+		odbc.Postback.DataSource.TableName = "results";
+		odbc.Postback.DataSource.DataSourceType = OdbcDataSourceType.CsvFile;
+		string item = PrintResult(profile.ID).Split(new[] { "<Item>", "</Item>" }, StringSplitOptions.None)[1];
+		string twoItems = PrintResult(profile.ID).Replace("</Item>", "</Item><Item>" + item.Replace("A-1001-1", "A-1001-2") + "</Item>").Replace("A-1001<", "A1<");
+
+		Host.AddIn.PostbackBatchOrders(twoItems);
+		Assert.Equal(1, Convert.ToInt32(Host.Scalar("SELECT count(*) FROM results WHERE OrderNo = 'A1'")));
+		Host.AddIn.PostbackSingleScanOrder(profile.ID, "A1", "A1-1", twoItems);
+		Assert.Equal(2, Convert.ToInt32(Host.Scalar("SELECT count(*) FROM results WHERE OrderNo = 'A1'")));
+	}
+
+	[Fact]
+	public void OdbcRecordReadAgainKeepsNoValueOfTheRowBefore()
+	{
+		Profile profile = OdbcProfile("reread");
+		Host.Sql("UPDATE reread SET Tracking = 'Dock 4' WHERE OrderNo = 'A1'");
+		((OdbcProvider)profile.Provider).Import.FieldMap.Add(OdbcFieldId.RecipientCompany, "Tracking");
+		OdbcImportDataRecord record = new OdbcImportDataRecord(profile);
+		Assert.Equal(1, record.Read("A1"));
+		Assert.Equal("Dock 4", record.GetFieldValue(OdbcFieldId.RecipientCompany));
+		Assert.Equal(1, record.Read("A4"));
+		Assert.Null(record.GetFieldValue(OdbcFieldId.RecipientCompany));
+	}
+
+	[Fact]
+	public void ProfileCopyAndMailpieceComparisonStandApart()
+	{
+		Profile profile = OdbcProfile("copied");
+		Profile copy = (Profile)profile.Clone();
+		((OdbcProvider)copy.Provider).OrderIdOptions.NumberOfLeadingCharsToTrim = 3;
+		Assert.Equal(0, ((OdbcProvider)profile.Provider).OrderIdOptions.NumberOfLeadingCharsToTrim);
+
+		Mailpiece unknown = new Mailpiece(), none = null;
+		Assert.False(unknown == null);
+		Assert.True(unknown != null);
+		Assert.True(none == null);
+		Assert.True(unknown == new Mailpiece(unknown));
 	}
 
 	[Fact]

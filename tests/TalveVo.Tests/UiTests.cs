@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using TalveVo;
 using TalveVo.DataProviders.Odbc;
@@ -145,6 +146,31 @@ public class UiTests
 
 		Assert.False(File.Exists(oldFile));
 		Assert.Equal(profile.ID, Saved(newName).ID);
+	}
+
+	[Fact]
+	public void EditingThePostbackKeepsItsMappingWhileItsSourceStays()
+	{
+		Profile profile = SavedOdbcProfile("Postback");
+		OdbcProvider odbc = (OdbcProvider)profile.Provider;
+		odbc.PostbackEnabled = true;
+		odbc.Postback.DataSource = (OdbcDataSource)odbc.Import.DataSource.Clone();
+		odbc.Postback.FieldMap.Add(OdbcFieldId.TrackingNumber, "TrackNumber");
+		MethodInfo click = typeof(CheckBox).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance);
+		EditOdbcProfileWizard wizard = new EditOdbcProfileWizard(null, profile, true);
+		Drive(wizard,
+			() => wizard.LoadDialogCallback(WizardPaneId.OdbcSetDataSource, WizardOperation.OdbcEditProfile_DataPostbackODBC),
+			() => { On(wizard, "SetOdbcDataSource"); wizard.GoNext(); },
+			() => { On(wizard, "SelectExistingOdbcPane"); Find<ListBox>(wizard, "listBoxDsn").SelectedItem = Host.Dsn; wizard.GoDone(); },
+			() => { On(wizard, "EditOdbcProfile"); CheckBox same = Find<CheckBox>(wizard, "checkBoxSame");
+				click.Invoke(same, new object[] { EventArgs.Empty });
+				click.Invoke(same, new object[] { EventArgs.Empty });
+				Assert.True(same.Checked);
+				wizard.GoDone(); });
+
+		OdbcProvider saved = (OdbcProvider)Saved(profile.Name).Provider;
+		Assert.Equal("TrackNumber", saved.Postback.FieldMap[OdbcFieldId.TrackingNumber]);
+		Assert.Equal("wizard", saved.Postback.DataSource.TableName);
 	}
 
 	[Fact]

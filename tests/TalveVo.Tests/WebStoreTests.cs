@@ -95,7 +95,16 @@ public class WebStoreTests : IClassFixture<BatchServerFixture>
 		string orderId = orders.Split(new[] { "<OrderID>" }, StringSplitOptions.None)[2].Split('<')[0];
 		Assert.Contains("orderIdentity=\"s3\"", fixture.Run("scan", "ws1", orderId));
 
-		fixture.Run("postback", PrintResult("s2"));
+		Environment.SetEnvironmentVariable("LC_ALL", "de_DE.UTF-8");
+		try
+		{
+			fixture.Run("postback", PrintResult("s2"));
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("LC_ALL", null);
+		}
+		Assert.Equal(8.70, fixture.Server.PostageOf("s2"));
 		Assert.Equal("s2", fixture.Run("history", "ws1", "2000-01-01", to).Trim());
 		Assert.StartsWith("2 orders", fixture.Run("orders", "ws1", from, to));
 		fixture.Run("update", "ws1", "s3", "Canceled");

@@ -157,9 +157,9 @@ namespace TalveVo.UI
                     }
                     break;
                 case WizardOperation.OdbcEditProfile_DataPostbackODBC:
-                    // The reference check catches a replaced data source object even when its
-                    // connection string is unchanged.
-                    if (((object)prevOdbcProvider.Postback.DataSource != (object)looseOdbcProvider.Postback.DataSource) || prevOdbcProvider.Postback.DataSource.ConnectionString != looseOdbcProvider.Postback.DataSource.ConnectionString)
+                    // Only a new postback connection makes the old table, field map and codes
+                    // meaningless; prevProfile holds a copy, so the connection strings are compared.
+                    if (prevOdbcProvider.Postback.DataSource.ConnectionString != looseOdbcProvider.Postback.DataSource.ConnectionString)
                     {
                         looseOdbcProvider.Postback.FieldMap.Clear();
                         looseOdbcProvider.Postback.MailpieceCodes.Clear();

@@ -49,7 +49,7 @@ namespace TalveVo.UI
         {
             WizardOperation operation = CurrentPane.Operation;
             // During store setup, confirming the cancel also removes the store created by
-            // CreateNewWebStore. Removal errors are ignored so the window still closes.
+            // CreateNewWebStore. Removal errors are only logged so the window still closes.
             if (operation == WizardOperation.WebStoreNewProfile)
             {
                 DialogResult result = MessageBox.Show( "Would you like to cancel creation of this web store?", "Rensarex - Web Store Setup", 
@@ -60,7 +60,10 @@ namespace TalveVo.UI
                     {
                         (this.LooseProfile.Provider as WebStoreProvider).Remove();
                     }
-                    catch (Exception) { }
+                    catch (Exception e)
+                    {
+                        SmuiApi.LogMessage(e);
+                    }
                     Frame.Close();
                 }
             }

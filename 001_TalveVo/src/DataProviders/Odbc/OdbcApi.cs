@@ -174,8 +174,9 @@ namespace TalveVo.DataProviders.Odbc {
       if (!File.Exists(path)) {
         throw new ApplicationException("Could not find " + path);
       }
-      Process launcher = Process.Start(path, hwndParent.ToString());
-      return launcher != null;
+      using (Process launcher = Process.Start(path, hwndParent.ToString())) {
+        return launcher != null;
+      }
     }
   }
 }

@@ -218,6 +218,8 @@ namespace TalveVo.DataProviders.Odbc
 		{
 			foreach (ImportFieldValue field in importFieldList)
 			{
+				// A value read for an earlier row must not stand for this one.
+				field.Value = null;
 				try
 				{
 					if (field.FieldIndex == -1)
@@ -227,8 +229,7 @@ namespace TalveVo.DataProviders.Odbc
 						continue;
 					}
 
-					// A DBNull column leaves Value at whatever it held before, which is null for a
-					// fresh record.
+					// A DBNull column leaves Value null.
 					if (reader.IsDBNull(field.FieldIndex))
 					{
 						// DB field was null or it could have been a DataType we did not map...
@@ -240,9 +241,9 @@ namespace TalveVo.DataProviders.Odbc
 				catch (Exception x)
 				{
 					SmuiApi.LogMessage(x);
-					// The first failure stops reading, so fields later in the list keep no value
-					// for this row.
-					break;
+					// A failed field keeps no value for this row; the fields after it are still
+					// read.
+					continue;
 				}
 			}
 		}

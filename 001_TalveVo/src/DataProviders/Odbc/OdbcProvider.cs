@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Xml;
 using TalveVo.Profiles;
@@ -138,10 +139,10 @@ namespace TalveVo.DataProviders.Odbc {
   public class OdbcProvider : DataProvider {
     public OrderIdOptions OrderIdOptions = new OrderIdOptions();
     /// <summary>
-    /// hh is the 12-hour clock and the format carries no AM/PM marker.
+    /// HH is the 24-hour clock, so morning and evening times stay apart.
     /// </summary>
-    public string MailDateFormat = "MM/dd/yyyy hh:mm:ss";
-    public string PrintDateFormat = "MM/dd/yyyy hh:mm:ss";
+    public string MailDateFormat = "MM/dd/yyyy HH:mm:ss";
+    public string PrintDateFormat = "MM/dd/yyyy HH:mm:ss";
     public WeightUnit WeightUnit;
     public FieldMapping Import = new FieldMapping();
     public FieldMapping Postback = new FieldMapping();
@@ -213,12 +214,14 @@ namespace TalveVo.DataProviders.Odbc {
     }
 
     /// <summary>
-    /// Replaces the shared references left by MemberwiseClone with deep copies of both mappings.
+    /// Replaces the shared references left by MemberwiseClone with deep copies of both mappings
+    /// and the order id options.
     /// </summary>
     protected override void DeepCopyFrom(DataProvider provider) {
       base.DeepCopyFrom(provider);
 
       OdbcProvider clone = provider as OdbcProvider;
+      OrderIdOptions = (OrderIdOptions)clone.OrderIdOptions.Clone();
       Import = (FieldMapping)clone.Import.Clone();
       if(clone.Postback != null) {
         Postback = (FieldMapping)clone.Postback.Clone();
@@ -278,20 +281,20 @@ namespace TalveVo.DataProviders.Odbc {
     #region Postback
     public override void PostbackSingleScanOrder(Profile profile, string orderId, BoingDocument printResult) {
       XmlNode[] itemNodes = printResult.GetItemsForOrderId(profile, orderId);
-      if(!string.IsNullOrEmpty(orderId)) {
-        foreach(XmlNode itemNode in itemNodes) {
-          // Runs once per matching item yet posts the whole print result for the order each time.
-          PostbackSingleItem(printResult, orderId);
-        }
+      // The whole print result for the order is posted once, when it holds an item of the order.
+      if(!string.IsNullOrEmpty(orderId) && itemNodes.Length > 0) {
+        PostbackSingleItem(printResult, orderId);
       }
     }
     public override void PostbackBatchOrders(Profile profile, BoingDocument printResults) {
       XmlNode[] itemNodes = printResults.GetItemsForProfile(profile);
+      List<string> postedOrderIds = new List<string>();
       foreach(XmlNode itemNode in itemNodes) {
         string orderId = printResults.GetOrderId(itemNode);
-        if(!string.IsNullOrEmpty(orderId)) {
-          // Each order is posted from its own filtered copy so the writer sees only that order's
-          // items.
+        if(!string.IsNullOrEmpty(orderId) && !postedOrderIds.Exists(id => BoingDocument.OrderIdsAreEqual(id, orderId))) {
+          postedOrderIds.Add(orderId);
+          // Each order is posted once, from its own filtered copy so the writer sees only that
+          // order's items.
           BoingDocument onlyThisOrderId = (BoingDocument)printResults.Clone();
           onlyThisOrderId.FilterOnOrderId(orderId);
           PostbackSingleItem(onlyThisOrderId, orderId);

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Xml;
 using System.Xml.XPath;
 using TalveVo.BatchShippingServer;
@@ -304,14 +305,14 @@ namespace TalveVo.DataProviders.WebStores
             // PostageCost
             XmlNode postageCost = printResults.GetChildNode(item, "PostageCost");
             // A missing PostageCost node or an unparsable Total leaves postageCost at its default.
-            // Parsing uses the current culture.
+            // The XML total is parsed in the invariant culture, as XML writes it.
             if (postageCost != null)
             {
                 string postageTotalString = printResults.GetChildString(postageCost, "Total");
                 
                 // parse the string to a double
                 double postageCostValue;
-                if (double.TryParse(postageTotalString, out postageCostValue))
+                if (double.TryParse(postageTotalString, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out postageCostValue))
                 {
                     data.postageCost = postageCostValue;
                 }

@@ -118,7 +118,7 @@ namespace TalveVo.DataProviders.Xml
             callbacks.UpdateStatus("Importing Orders...", 50);
 
             XmlType = doc.XmlImportType;
-            if (minDate.HasValue && maxDate.HasValue)
+            if (minDate.HasValue || maxDate.HasValue)
             {
                 doc.FilterOnDates(minDate, maxDate);
                 doc.ConvertToLocalTime();

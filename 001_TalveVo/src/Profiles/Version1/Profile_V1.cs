@@ -30,8 +30,8 @@ namespace TalveVo.Profiles.Version1
         /// Default used when the element is absent from an old file; ToV2 also restores this same
         /// pattern when the value is null or empty.
         /// </summary>
-        public string MailDateFormat = "MM/dd/yyyy hh:mm:ss";
-        public string PrintDateFormat = "MM/dd/yyyy hh:mm:ss";
+        public string MailDateFormat = "MM/dd/yyyy HH:mm:ss";
+        public string PrintDateFormat = "MM/dd/yyyy HH:mm:ss";
         public OdbcDataSource PostbackDataSource;
         public bool PostbackEnabled;
         public List<string> ReturnAddress = new List<string>();
@@ -71,6 +71,7 @@ namespace TalveVo.Profiles.Version1
         public object Clone()
         {
             Profile_V1 v1 = (Profile_V1) MemberwiseClone();
+            v1.OrderIdOptions = (OrderIdOptions) OrderIdOptions.Clone();
             v1.ImportDataSource = (OdbcDataSource) ImportDataSource.Clone();
             v1.PostbackDataSource = (PostbackDataSource == null) ? (null) : ((OdbcDataSource) PostbackDataSource.Clone());
             v1.ReturnAddress = new List<string>(ReturnAddress);
@@ -383,12 +384,12 @@ namespace TalveVo.Profiles.Version1
             // the default pattern is restored.
             if (string.IsNullOrEmpty(provider.MailDateFormat))
             {
-                provider.MailDateFormat = "MM/dd/yyyy hh:mm:ss";
+                provider.MailDateFormat = "MM/dd/yyyy HH:mm:ss";
             }
             provider.PrintDateFormat = PrintDateFormat;
             if (string.IsNullOrEmpty(provider.PrintDateFormat))
             {
-                provider.PrintDateFormat = "MM/dd/yyyy hh:mm:ss";
+                provider.PrintDateFormat = "MM/dd/yyyy HH:mm:ss";
             }
             provider.UseSenderPhoneAsDefault = UseSenderPhoneAsDefault;
             provider.Import = new FieldMapping();

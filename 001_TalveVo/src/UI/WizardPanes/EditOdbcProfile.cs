@@ -234,14 +234,13 @@ namespace TalveVo.UI.WizardPanes {
       private void checkBoxSame_Click(object sender, EventArgs e) {
          // link postback to import
          if (checkBoxSame.Checked) {
-            // don't clear the postback fieldmap if the postback connection string already exists and is the same as import
-            if (odbcProvider.Postback != null
-               && (String.IsNullOrEmpty(odbcProvider.Postback.DataSource.ConnectionString)
-               || odbcProvider.Import.DataSource.ConnectionString != odbcProvider.Postback.DataSource.ConnectionString))
-               odbcProvider.Postback.FieldMap.Clear();
-            // Postback becomes Import.Clone(); the reload then recomputes the same box by
+            // don't replace the postback fieldmap if the postback connection string already exists and is the same as import.
+            // Otherwise Postback becomes Import.Clone(); the reload then recomputes the same box by
             // comparing connection strings.
-            odbcProvider.Postback = (TalveVo.DataProviders.Odbc.FieldMapping)odbcProvider.Import.Clone();
+            if (odbcProvider.Postback == null
+               || String.IsNullOrEmpty(odbcProvider.Postback.DataSource.ConnectionString)
+               || odbcProvider.Import.DataSource.ConnectionString != odbcProvider.Postback.DataSource.ConnectionString)
+               odbcProvider.Postback = (TalveVo.DataProviders.Odbc.FieldMapping)odbcProvider.Import.Clone();
             ReloadDialogData();
          }
       }

@@ -601,7 +601,7 @@ namespace TalveVo.UI.WizardPanes
           {OdbcFieldId.ReturnAddressFreeForm, new string[] {"returnaddressfulladdress", "returnfulladdress"}},
           {OdbcFieldId.ReturnAddressName, new string[] {"returnaddressname", "returnname"}},
           {OdbcFieldId.ReturnAddressCompany, new string[] {"returnaddresscompany", "returncompany"}},
-          {OdbcFieldId.ReturnAddressLine1, new string[] {"returnaddress", "returnaddress1"}},
+          {OdbcFieldId.ReturnAddressLine1, new string[] {"returnaddress1", "returnaddress"}},
           {OdbcFieldId.ReturnAddressLine2, new string[] {"returnaddress2"}},
           {OdbcFieldId.ReturnAddressCity, new string[] {"returnaddresscity", "returncity"}},
           {OdbcFieldId.ReturnAddressState, new string[] {"returnaddressstate", "returnstate"}},

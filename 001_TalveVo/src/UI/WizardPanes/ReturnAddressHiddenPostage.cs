@@ -845,8 +845,6 @@ namespace TalveVo.UI.WizardPanes
 
 		private void SetPackingSlipHintMode( bool mode )
 		{
-			mode = false;
-
 			if( mode != PackingSlipHintMode )
 			{
 				if( mode )
