@@ -138,13 +138,14 @@ namespace TalveVo.UI
 					try
 					{
 						// The cast gives null for a non-web-store provider; the resulting
-						// exception is swallowed below like any other removal failure.
+						// exception is logged below like any other removal failure.
 						DataProviders.WebStores.WebStoreProvider wsp = base.LooseProfile.Provider as DataProviders.WebStores.WebStoreProvider;
 						wsp.Remove();
 					}
-					catch (Exception)
+					catch (Exception e)
 					{
-						// Swallow the exception which may occur if the user has not even fully created the Web Store yet.
+						// Log the exception, which may occur if the user has not even fully created the Web Store yet.
+						SmuiApi.LogMessage(e);
 					}
 
 					// The frame closes even if removal failed.
