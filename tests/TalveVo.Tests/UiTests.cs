@@ -191,6 +191,20 @@ public class UiTests
 	}
 
 	[Fact]
+	public void CancellingAnXmlProfileEditLeavesItsFile()
+	{
+		Profile profile = new Profile(ProviderType.Xml);
+		((XmlProvider)profile.Provider).XmlPath = Host.Sample("orders.xml");
+		Host.Save(profile, "Edit XML");
+		EditXmlProfileWizard wizard = new EditXmlProfileWizard(null, profile, true);
+		Drive(wizard,
+			() => { Find<TextBox>(wizard, "textBoxFile").Text = Host.Sample("dazzle-orders.xml"); wizard.GoNext(); },
+			() => { On(wizard, "ReturnAddressHiddenPostage"); wizard.GoCancel(); });
+
+		Assert.Equal(Host.Sample("orders.xml"), ((XmlProvider)Saved(profile.Name).Provider).XmlPath);
+	}
+
+	[Fact]
 	public void NewManualEntryProfileKeepsItsOptions()
 	{
 		string name = "Wizard Manual " + Guid.NewGuid().ToString("N").Substring(0, 6);

@@ -21,7 +21,9 @@ namespace TalveVo.UI
 
         public override void GoCancel()
         {
-            // Closes without saving; edits already applied to LooseProfile stay in memory.
+            // Closes without saving. The file pane writes its path into the provider when Next is
+            // pressed, so the snapshot's provider is put back; the other panes write only on Done.
+            LooseProfile.Provider = prevProfile.Provider;
             Frame.Close();
         }
 
