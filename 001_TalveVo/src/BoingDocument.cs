@@ -395,12 +395,13 @@ namespace TalveVo
                     using (new ScopedTimer("BoingDocument.Preprocess"))
                     {
                         string xml = SmuiApi.PreprocessXml(doc);
-                        // The text is parsed on its own first, so malformed text leaves doc as
-                        // loaded.
-                        new XmlDocument().LoadXml(xml);
-                        // Replaces the whole document with the preprocessed text. Nodes obtained
-                        // before this call are no longer part of doc.
-                        doc.LoadXml(xml);
+                        // The text is parsed into a new document on the same name table, so nsMgr
+                        // still serves it, and replaces doc only once it has loaded: malformed
+                        // text leaves doc as loaded. Nodes obtained before this call are no longer
+                        // part of doc.
+                        XmlDocument preprocessed = new XmlDocument(doc.NameTable);
+                        preprocessed.LoadXml(xml);
+                        doc = preprocessed;
                     }
                 }
                catch (Exception ex)

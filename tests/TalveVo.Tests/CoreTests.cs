@@ -142,8 +142,9 @@ public class CoreTests
 		OdbcProvider odbc = (OdbcProvider)profile.Provider;
 		odbc.Postback.DataSource.TableName = "results";
 		odbc.Postback.DataSource.DataSourceType = OdbcDataSourceType.CsvFile;
-		string item = PrintResult(profile.ID).Split(new[] { "<Item>", "</Item>" }, StringSplitOptions.None)[1];
-		string twoItems = PrintResult(profile.ID).Replace("</Item>", "</Item><Item>" + item.Replace("A-1001-1", "A-1001-2") + "</Item>").Replace("A-1001<", "A1<");
+		string oneItem = PrintResult(profile.ID);
+		string item = oneItem.Split(new[] { "<Item>", "</Item>" }, StringSplitOptions.None)[1];
+		string twoItems = oneItem.Replace("</Item>", "</Item><Item>" + item.Replace("A-1001-1", "A-1001-2") + "</Item>").Replace("A-1001<", "A1<");
 
 		Host.AddIn.PostbackBatchOrders(twoItems);
 		Assert.Equal(1, Convert.ToInt32(Host.Scalar("SELECT count(*) FROM results WHERE OrderNo = 'A1'")));
