@@ -28,7 +28,7 @@ namespace JalvoLor
         /// 0x8004FF05. Offsets above 0xFF would spill into the facility bits.
         /// </summary>
         private static int EXTADDR_E(int offset) {
-            return MAKE_HRESULT(1, 4 , 0xff00+(int)offset);
+            return MAKE_HRESULT(1, 4 , 0xff00+offset);
         }
 
      

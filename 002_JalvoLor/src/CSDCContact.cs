@@ -496,10 +496,9 @@ namespace JalvoLor
 			// Field names are given without the table prefix and qualified here. An unknown name
 			// would leave fieldDesc null.
 			Act.Framework.Contacts.ContactFieldDescriptor fieldDesc = m_ACTFM.Contacts.GetContactFieldDescriptor("TBL_CONTACT." + sField, true);
-			object val =  fieldDesc.GetValue(m_actContact);
 			// The direct cast throws InvalidCastException if the field holds a value that is not a
 			// string.
-			return (string)val;
+			return (string)fieldDesc.GetValue(m_actContact);
 		}
 
 		public void ModifyContact(string sField, string sValue)
