@@ -216,7 +216,7 @@ namespace TalveVo
 
 			// This is the HRESULT the host sees for an order-not-found failure. It must match the
 			// code thrown when an order ID is missing.
-			if (exceptionId == -2147156841)
+			if (exceptionId == unchecked((int)HResults.TALVEVO_ORDER_ID_NOT_FOUND))
 			{
 				orderNotFound = true;
 			}

@@ -281,7 +281,7 @@ namespace TalveVo.Favorites
 			result.Add(address[1]); // LastName
 			result.Add(address[2]); // Company
 
-			result.Add(address[3] + ", " +  address[4] + " " + address[5]);
+			result.Add(address[(int)MeterAddressField.CITY] + ", " +  address[(int)MeterAddressField.STATE] + " " + address[(int)MeterAddressField.ZIP]);
 
 			return result;
 		}

@@ -232,7 +232,7 @@ namespace TalveVo.Profiles
                             if (!string.IsNullOrEmpty(meterAddress[i]))
                                 newAddress.Add(meterAddress[i]);
                         }
-                        newAddress.Add(meterAddress[3] + ", " + meterAddress[4] + " " + meterAddress[5]);
+                        newAddress.Add(meterAddress[(int)MeterAddressField.CITY] + ", " + meterAddress[(int)MeterAddressField.STATE] + " " + meterAddress[(int)MeterAddressField.ZIP]);
                         return newAddress.ToArray();
                     }
             }

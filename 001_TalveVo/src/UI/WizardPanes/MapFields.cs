@@ -796,7 +796,7 @@ namespace TalveVo.UI.WizardPanes
 
         private void linkLabelRecommended_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
-            SmuiApi.DisplayHelp(440);
+            SmuiApi.DisplayHelp((int)HelpId.Pro_Shipper_Wiz_Recommended_for_Batch);
         }
 
         protected override void Dispose(bool disposing)
