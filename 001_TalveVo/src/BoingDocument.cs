@@ -855,8 +855,7 @@ namespace TalveVo
 
         public string ToFormattedString()
         {
-            string xml = XmlProcessing.PrettyPrint(doc);
-                return xml;
+            return XmlProcessing.PrettyPrint(doc);
         }
 
         /// <summary>

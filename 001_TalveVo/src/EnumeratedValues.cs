@@ -122,8 +122,7 @@ namespace TalveVo
         /// <returns>True if the argument is found as a display name in the instance, false otherwise</returns>
         internal bool IsDisplayName(String displayName)
         {
-            E e;
-            return this.TryGetEnumValueForDisplayName(displayName, out e);
+            return this.TryGetEnumValueForDisplayName(displayName, out _);
         }
 
         /// <summary>
@@ -133,8 +132,7 @@ namespace TalveVo
         /// <returns>True if the argument is found as an external name in the instance, false otherwise</returns>
         internal bool IsExternalName(String externalName)
         {
-            E e;
-            return this.TryGetEnumValueForExternalName(externalName, out e);
+            return this.TryGetEnumValueForExternalName(externalName, out _);
         }
         /// <summary>
         /// Attempt to locate the enumerated value corresponding to the given external name

@@ -284,10 +284,8 @@ namespace TalveVo
             string text = value ?? string.Empty;
             if (!quoted)
             {
-                double number;
-                bool flag;
-                if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out number) ||
-                    bool.TryParse(text, out flag))
+                if (double.TryParse(text, NumberStyles.Float, CultureInfo.InvariantCulture, out _) ||
+                    bool.TryParse(text, out _))
                     return text;
             }
             return "'" + text.Replace("'", "''") + "'";

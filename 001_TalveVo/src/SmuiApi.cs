@@ -31,7 +31,7 @@ namespace TalveVo
 
         public static void DisplayHelp(int helpId)
         {
-            ShipperDisplayHelp((int)helpId);
+            ShipperDisplayHelp(helpId);
         }
 
         [DllImport("Smui.dll")]
@@ -101,8 +101,7 @@ namespace TalveVo
             // IntPtr.Zero result yields null.
             IntPtr presult = ShipperPreprocessXml(doc.InnerXml);
             // force to use ANSI character set
-            string xmlResult = Marshal.PtrToStringAnsi(presult);
-            return xmlResult;
+            return Marshal.PtrToStringAnsi(presult);
         }
 
         /// <summary>
@@ -113,9 +112,7 @@ namespace TalveVo
             XmlDocument doc = new XmlDocument();
             doc.Load(fileSpec);
 
-            string xmlResult = SmuiApi.PreprocessXml(doc);
-
-            return xmlResult;
+            return SmuiApi.PreprocessXml(doc);
         }
 
         [DllImport("Smui.dll", CharSet = CharSet.Ansi)]
@@ -244,9 +241,7 @@ namespace TalveVo
         {
             string appData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             string spDataFolder = Path.Combine(appData, "Rensarex Internet Postage");
-            string spFolder = Path.Combine(spDataFolder, folderName);
-
-            return spFolder;
+            return Path.Combine(spDataFolder, folderName);
         }
 
         #endregion // Windows App Data

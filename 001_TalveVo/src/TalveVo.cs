@@ -307,9 +307,7 @@ namespace TalveVo
             stampServer.UpdateBatchItem(out resultText, batch.batchID, returnAddress, rateCategory, itemID, uniqueID, notes, mailClass, weight, pieces, rate, shipDate, recipient, weightOz, amount, length, width, height, extraServices, signature, emailAddress, null, null, null, null, null, null);
             setResultText(resultText);
             // No item counts come back from this call, so the result carries the status only.
-            BatchResult batchResult = new BatchResult(resultText);
-
-            return batchResult;
+            return new BatchResult(resultText);
 
         }
 
@@ -326,9 +324,7 @@ namespace TalveVo
                         string resultText = "";
             stampServer.RemoveItemFromBatch(out resultText, batch.batchID, uniqueIDCriteria, itemID, null, removeAllBatchItems);
             setResultText(resultText);
-            BatchResult batchResult = new BatchResult(resultText);
-
-            return batchResult;
+            return new BatchResult(resultText);
         }
 
 
@@ -631,9 +627,7 @@ namespace TalveVo
             // before this purchase is made.
             stampServer.PurchaseBatchPostage(out resultText, batch.batchID);
             setResultText(resultText);
-            BatchResult batchResult = new BatchResult(resultText);
-
-            return batchResult;
+            return new BatchResult(resultText);
         }
 
 

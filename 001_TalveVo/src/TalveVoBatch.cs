@@ -653,8 +653,7 @@ namespace TalveVo
 				{
 					Profile profile = GetProfileOrThrow(profileId);
 
-					bool ok = ActivateOdbcProfileWizard.Run(new Win32WindowHandle(ownerHandle), profile, true);
-					return ok;
+					return ActivateOdbcProfileWizard.Run(new Win32WindowHandle(ownerHandle), profile, true);
 				}
 				catch (Exception e)
 				{
@@ -716,7 +715,7 @@ namespace TalveVo
 				{
 					Profile profile = GetProfileOrThrow(profileId);
 					BoingDocument bp = profile.GetSingleScanOrder(orderId);
-					Favorite favorite = Favorite.Create(bp) as Favorite;
+					Favorite favorite = Favorite.Create(bp);
 					XmlDocument xmlDoc = favorite.ToXml();
 					
 					// Save XML if debug flag is enabled
@@ -836,8 +835,6 @@ namespace TalveVo
 
 		private string GetBatchOrdersForProfile(Profile profile, ref DateTime minDateLocalTime, ref DateTime maxDateLocalTime, ProgressCallbacks callbacks, out int orderCount)
 		{
-			string xml = string.Empty;
-
 			try
 			{
 				// A date equal to the OLE zero date, with its time cut off, means no bound was
@@ -858,8 +855,7 @@ namespace TalveVo
 				// The order count is the number of item nodes in the returned document, so it
 				// matches the XML exactly.
 				orderCount = bp.GetItemNodes().Length;
-				xml = bp.ToString();
-				return xml;
+				return bp.ToString();
 			}
 			catch (Exception e)
 			{
@@ -902,8 +898,7 @@ namespace TalveVo
 					DateTime? maxDate = null;
 					minDate = (minDateLocalTime == EmptyDateTime) ? minDate : minDateLocalTime;
 					maxDate = (maxDateLocalTime == EmptyDateTime) ? maxDate : maxDateLocalTime;
-					string[] orderBatchHistoryIdentities = profile.GetBatchHistoryOrderIdentities(minDate, maxDate);
-					return orderBatchHistoryIdentities;
+					return profile.GetBatchHistoryOrderIdentities(minDate, maxDate);
 				}
 				catch (Exception e)
 				{
@@ -1129,13 +1124,11 @@ namespace TalveVo
 		{
 			// The out value is thrown away. Only whether the key is in the table matters, so a
 			// mapping counts as domestic exactly when it appears in the static table.
-			MailClass _ = MailClass.MAIL_CLASS_FIRST_CLASS;
 			return DomesticMailClassMappings.TryGetValue(mcm, out _);
 		}
 
 		internal static bool IsInternational(MailClassMapping mcm)
 		{
-			InternationalService _ = InternationalService.service_intl_first_class_flat;
 			return InternationalMailClassMappings.TryGetValue(mcm, out _);
 		}
 

@@ -268,9 +268,7 @@ namespace TalveVo
             XmlTextWriter writer = new XmlTextWriter(mStream, new System.Text.UTF8Encoding(false));
             transform.Transform(xmlDoc, null, writer, null);
 
-            string str = System.Text.Encoding.UTF8.GetString(mStream.ToArray());
-
-            return str;
+            return System.Text.Encoding.UTF8.GetString(mStream.ToArray());
         }
         #endregion Pretty Printing...
 

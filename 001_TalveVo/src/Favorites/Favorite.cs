@@ -529,8 +529,7 @@ namespace TalveVo.Favorites
 			if (!string.IsNullOrEmpty(OrderIdentity))
 				root.SetAttribute("orderIdentity", OrderIdentity);
 
-			XmlNode child = AddChild(root, typeName);
-			return child;
+			return AddChild(root, typeName);
 		}
 
 		protected XmlNode GetItemNode(string name)

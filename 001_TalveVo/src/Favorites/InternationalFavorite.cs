@@ -147,7 +147,7 @@ namespace TalveVo.Favorites
                     address.Append(line.InnerText); 
                     
                 }
-                AddChildValue(manual, "MultiLineAddress", (string)address.ToString());
+                AddChildValue(manual, "MultiLineAddress", address.ToString());
             }
 
             // Address1 and Address2 are joined the same way. When only Address2 exists, it appears

@@ -61,8 +61,7 @@ namespace TalveVo.Profiles
         {
             // An empty array, never null, means no history. Callers can read Length without a null
             // check.
-            string[] identities = new string[0];
-            return identities;
+            return new string[0];
         }
 
         /// <summary>
@@ -86,7 +85,7 @@ namespace TalveVo.Profiles
         {
             // Both tests are needed. The type must be a declared member of the enum and must not
             // be None, so a default-initialised provider is invalid.
-            return Validating.IsValid((Enum)this.ProviderType) && this.ProviderType != ProviderType.None;
+            return Validating.IsValid(this.ProviderType) && this.ProviderType != ProviderType.None;
         }
 
         /// <summary>

@@ -188,7 +188,6 @@ namespace TalveVo.UI
         /// </summary>
         public void LoadDialogCallback(WizardPaneId paneId, WizardOperation operation)
         {
-            WizardLevel level = Crumbs.Last;
             Crumbs.GoNext();
             LoadDialog(paneId, operation);
         }

@@ -135,7 +135,7 @@ namespace TalveVo.DataProviders.Odbc
 					// Convert.ToDecimal throws on a non-numeric value.
 					if (odbcProvider.WeightUnit == WeightUnit.Pounds)
 					{
-						decimal convertedWeight = Convert.ToDecimal(field.Value) * ((decimal) 16);
+						decimal convertedWeight = Convert.ToDecimal(field.Value) * 16;
 						return convertedWeight.ToString();
 					}
 					return field.Value;
@@ -468,7 +468,7 @@ namespace TalveVo.DataProviders.Odbc
 		/// </summary>
 		internal void AddItemToBoing(BoingDocument bp)
 		{
-			XmlNode item = bp.AddChild((XmlNode) bp.PrintElement, "Item");
+			XmlNode item = bp.AddChild(bp.PrintElement, "Item");
 
 			AddChildIfPresent(bp, item, "OrderDate", OdbcFieldId.OrderDate);
 			AddChildIfPresent(bp, item, "OrderID", OdbcFieldId.OrderId);

@@ -409,9 +409,7 @@ namespace TalveVo.DataProviders.WebStores
         /// </summary>
         public MerchantInfo GetWebStore()
         {
-            MerchantInfo entry = BatchServerInterface.Instance.GetWebStore(this.StoreId);
-
-            return entry;
+            return BatchServerInterface.Instance.GetWebStore(this.StoreId);
         }
 
         /// <summary>

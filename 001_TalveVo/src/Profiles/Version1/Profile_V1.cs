@@ -124,9 +124,8 @@ namespace TalveVo.Profiles.Version1
                 using (FileStream stream = new FileStream(path, FileMode.Open))
                 {
                     XmlSerializer serializer = new XmlSerializer(typeof (Profile_V1));
-                    // The reader is created but never passed on; deserialization reads straight
-                    // from the stream, which is rewound to the start first.
-                    XmlTextReader reader = new XmlTextReader(stream);
+                    // Deserialization reads straight from the stream, which is rewound to the
+                    // start first.
                     stream.Position = 0L;
                     return(Profile_V1) serializer.Deserialize(stream);
                 }
