@@ -374,9 +374,9 @@ namespace TalveVo
             }
 
             // Takes a snapshot array, so the document can change while the items are processed.
-            XmlNode[] options = GetItemNodes();
+            XmlNode[] items = GetItemNodes();
 
-            foreach (XmlNode node in options)
+            foreach (XmlNode node in items)
             {
                 ApplyProfileToItem(profile, node);
             }

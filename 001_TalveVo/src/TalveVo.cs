@@ -448,7 +448,7 @@ namespace TalveVo
             String sUrl = "";
             // confirmationPrinterType must be one of the values in confirmationPrinterTypes.
             // Otherwise IndexOf returns -1 and the array access below throws.
-            int y = Array.IndexOf(confirmationPrinterTypes, confirmationPrinterType);
+            int printerTypeIndex = Array.IndexOf(confirmationPrinterTypes, confirmationPrinterType);
             int columnRef2 = 0;
             int batchCreationMethod=0;
 
@@ -472,7 +472,7 @@ namespace TalveVo
 
             // columnRef2 is cast to uint, so a negative value wraps around; for example, -1
             // becomes 4294967295.
-            stampServer.GetBatchConfirmationUrl(out sUrl, batch.batchID, confirmationPrinterTypes[y], columnReference1, (uint)columnRef2, batchCreationMethod);
+            stampServer.GetBatchConfirmationUrl(out sUrl, batch.batchID, confirmationPrinterTypes[printerTypeIndex], columnReference1, (uint)columnRef2, batchCreationMethod);
 
             return sUrl;
         }

@@ -184,33 +184,33 @@ namespace TalveVo.Favorites
 					AddChildValue(rate, "ReturnReceipt", "true");
 			}
 
-			decimal value1;
+			decimal amount;
 			wrappedNode = this.GetItemNode("Services/RegisteredMail");
-			if (this.GetDecimalAmount(wrappedNode, out value1))
+			if (this.GetDecimalAmount(wrappedNode, out amount))
 			{
 				this.AddChild(services, "RegisteredMail");
-				AddChildValue(services, "DeclaredValue", value1);
+				AddChildValue(services, "DeclaredValue", amount);
 			}
 
 			wrappedNode = this.GetItemNode("Services/COD");
-			if (this.GetDecimalAmount(wrappedNode, out value1))
-				AddChildValue(services, "COD", value1);
+			if (this.GetDecimalAmount(wrappedNode, out amount))
+				AddChildValue(services, "COD", amount);
 
 			wrappedNode = this.GetItemNode("Services/DALTEDORInsurance");
-			if (this.GetDecimalAmount(wrappedNode, out value1))
+			if (this.GetDecimalAmount(wrappedNode, out amount))
 			{
 				// DALTEDOR and USPS insurance both write InsuredAmount, so an item carrying both
 				// produces two InsuredAmount elements.
 				this.AddChild(services, "DALTEDORInsuredMail");
-				AddChildValue(services, "InsuredAmount", value1);
-				AddChildValue(services, "DALTEDORInsuredAmount", value1);
+				AddChildValue(services, "InsuredAmount", amount);
+				AddChildValue(services, "DALTEDORInsuredAmount", amount);
 			}
 
 			wrappedNode = this.GetItemNode("Services/USPSInsurance");
-			if (this.GetDecimalAmount(wrappedNode, out value1))
+			if (this.GetDecimalAmount(wrappedNode, out amount))
 			{
 				this.AddChild(services, "InsuredMail");
-				AddChildValue(services, "InsuredAmount", value1);
+				AddChildValue(services, "InsuredAmount", amount);
 			}
 		}
 

@@ -105,9 +105,9 @@ namespace TalveVo.DataProviders.Odbc
 						{
 							// Restrictions run catalog, schema, table, column, so only the table
 							// name filters here.
-							string[] restritionValues = {null, null, tableName, null};
+							string[] restrictionValues = {null, null, tableName, null};
 
-							DataTable columnInfo = connection.GetSchema("Columns", restritionValues);
+							DataTable columnInfo = connection.GetSchema("Columns", restrictionValues);
 							List<string> columns = new System.Collections.Generic.List<string>();
 
 							for(int colRow = 0; colRow < columnInfo.Rows.Count; colRow++)

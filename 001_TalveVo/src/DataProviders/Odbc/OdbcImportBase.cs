@@ -118,8 +118,8 @@ namespace TalveVo.DataProviders.Odbc
 			{
 				string quotedTableName = builder.QuoteIdentifier(odbcProvider.Import.DataSource.TableName, connection);
 				string quotedIdFieldName = builder.QuoteIdentifier(odbcProvider.Import.FieldMap[OdbcFieldId.OrderId], connection);
-				string queryString1 = string.Format("SELECT * FROM {0} WHERE {1} = ?", quotedTableName, quotedIdFieldName);
-				queryList.Add(queryString1);
+				string textQuery = string.Format("SELECT * FROM {0} WHERE {1} = ?", quotedTableName, quotedIdFieldName);
+				queryList.Add(textQuery);
 				parameterList.Add(orderId);
 
 				double doubleValue;
@@ -127,8 +127,8 @@ namespace TalveVo.DataProviders.Odbc
 				// numeric type.
 				if (double.TryParse(orderId,out doubleValue))
 				{
-					string queryString3 = string.Format("SELECT * FROM {0} WHERE {1} = ?", quotedTableName, quotedIdFieldName);
-					queryList.Add(queryString3);
+					string numberQuery = string.Format("SELECT * FROM {0} WHERE {1} = ?", quotedTableName, quotedIdFieldName);
+					queryList.Add(numberQuery);
 					parameterList.Add(doubleValue);
 				}
 			}

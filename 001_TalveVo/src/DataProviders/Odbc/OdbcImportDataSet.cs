@@ -119,8 +119,8 @@ namespace TalveVo.DataProviders.Odbc
 			{
 				string quotedTableName = builder.QuoteIdentifier(odbcProvider.Import.DataSource.TableName, connection);
 
-				string queryString1 = string.Format("SELECT * FROM {0}", quotedTableName);
-				queryList.Add(queryString1);
+				string queryString = string.Format("SELECT * FROM {0}", quotedTableName);
+				queryList.Add(queryString);
 			}
 
 			return queryList.ToArray();

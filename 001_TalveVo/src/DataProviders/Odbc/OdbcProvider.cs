@@ -220,11 +220,11 @@ namespace TalveVo.DataProviders.Odbc {
     protected override void DeepCopyFrom(DataProvider provider) {
       base.DeepCopyFrom(provider);
 
-      OdbcProvider clone = provider as OdbcProvider;
-      OrderIdOptions = (OrderIdOptions)clone.OrderIdOptions.Clone();
-      Import = (FieldMapping)clone.Import.Clone();
-      if(clone.Postback != null) {
-        Postback = (FieldMapping)clone.Postback.Clone();
+      OdbcProvider source = provider as OdbcProvider;
+      OrderIdOptions = (OrderIdOptions)source.OrderIdOptions.Clone();
+      Import = (FieldMapping)source.Import.Clone();
+      if(source.Postback != null) {
+        Postback = (FieldMapping)source.Postback.Clone();
       } else {
         Postback = null;
       }

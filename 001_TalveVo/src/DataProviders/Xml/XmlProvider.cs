@@ -260,22 +260,22 @@ namespace TalveVo.DataProviders.Xml
             XmlNode[] items)
         {
             // Separate the items out by what we're about to name the file
-            Dictionary<string, List<XmlNode>> translationEnumerator = 
+            Dictionary<string, List<XmlNode>> itemsByTranslation = 
                 new Dictionary<string, List<XmlNode>>();
             foreach (XmlNode item in items)
             {
                 string translation = printResult.GetTranslation(item);
                 if (translation == null)
                     translation = string.Empty;
-                if (!translationEnumerator.ContainsKey(translation))
-                    translationEnumerator.Add(translation, new List<XmlNode>());
-                translationEnumerator[translation].Add(item);
+                if (!itemsByTranslation.ContainsKey(translation))
+                    itemsByTranslation.Add(translation, new List<XmlNode>());
+                itemsByTranslation[translation].Add(item);
             }
-            foreach (string translation in translationEnumerator.Keys)
-                PostbackItemsForTransation(printResult, profile, translation, 
-                    translationEnumerator[translation]);
+            foreach (string translation in itemsByTranslation.Keys)
+                PostbackItemsForTranslation(printResult, profile, translation, 
+                    itemsByTranslation[translation]);
         }
-        private void PostbackItemsForTransation(BoingDocument printResult, Profile profile, 
+        private void PostbackItemsForTranslation(BoingDocument printResult, Profile profile, 
             string translation, List<XmlNode> items)
         {
             try

@@ -86,29 +86,29 @@ namespace TalveVo.Profiles.Version1
             {
                 v1.MailpieceImportCodes.Add(key, MailpieceImportCodes[key]);
             }
-            foreach (string key2 in TrackingServiceImportCodes.Keys)
+            foreach (string key in TrackingServiceImportCodes.Keys)
             {
-                v1.TrackingServiceImportCodes.Add(key2, TrackingServiceImportCodes[key2]);
+                v1.TrackingServiceImportCodes.Add(key, TrackingServiceImportCodes[key]);
             }
-            foreach (string key3 in MailClassImportCodes.Keys)
+            foreach (string key in MailClassImportCodes.Keys)
             {
-                v1.MailClassImportCodes.Add(key3, MailClassImportCodes[key3]);
+                v1.MailClassImportCodes.Add(key, MailClassImportCodes[key]);
             }
-            foreach (ImportFieldId key4 in ImportFieldMap.Keys)
+            foreach (ImportFieldId key in ImportFieldMap.Keys)
             {
-                v1.ImportFieldMap.Add(key4, ImportFieldMap[key4]);
+                v1.ImportFieldMap.Add(key, ImportFieldMap[key]);
             }
-            foreach (string key5 in MailpiecePostbackCodes.Keys)
+            foreach (string key in MailpiecePostbackCodes.Keys)
             {
-                v1.MailpiecePostbackCodes.Add(key5, MailpiecePostbackCodes[key5]);
+                v1.MailpiecePostbackCodes.Add(key, MailpiecePostbackCodes[key]);
             }
-            foreach (string key6 in MailClassPostbackCodes.Keys)
+            foreach (string key in MailClassPostbackCodes.Keys)
             {
-                v1.MailClassPostbackCodes.Add(key6, MailClassPostbackCodes[key6]);
+                v1.MailClassPostbackCodes.Add(key, MailClassPostbackCodes[key]);
             }
-            foreach (PostbackFieldId key7 in PostbackFieldMap.Keys)
+            foreach (PostbackFieldId key in PostbackFieldMap.Keys)
             {
-                v1.PostbackFieldMap.Add(key7, PostbackFieldMap[key7]);
+                v1.PostbackFieldMap.Add(key, PostbackFieldMap[key]);
             }
             return v1;
         }
@@ -147,10 +147,10 @@ namespace TalveVo.Profiles.Version1
             {
                 return null;
             }
-            Profile item = v.ToV2();
-            if (item != null)
-                item.DecryptData();
-            return item;
+            Profile profile = v.ToV2();
+            if (profile != null)
+                profile.DecryptData();
+            return profile;
         }
 
         /// <summary>
@@ -393,17 +393,17 @@ namespace TalveVo.Profiles.Version1
             provider.UseSenderPhoneAsDefault = UseSenderPhoneAsDefault;
             provider.Import = new FieldMapping();
             provider.Import.DataSource = ImportDataSource.ToV2();
-            foreach (string str in MailpieceImportCodes.Keys)
+            foreach (string code in MailpieceImportCodes.Keys)
             {
-                provider.Import.MailpieceCodes.Add(str, MailpieceImportCodes[str]);
+                provider.Import.MailpieceCodes.Add(code, MailpieceImportCodes[code]);
             }
-            foreach (string str2 in MailClassImportCodes.Keys)
+            foreach (string code in MailClassImportCodes.Keys)
             {
-                provider.Import.MailClassCodes.Add(str2, MailClassImportCodes[str2]);
+                provider.Import.MailClassCodes.Add(code, MailClassImportCodes[code]);
             }
-            foreach (string str3 in TrackingServiceImportCodes.Keys)
+            foreach (string code in TrackingServiceImportCodes.Keys)
             {
-                provider.Import.TrackingServiceCodes.Add(str3, TrackingServiceImportCodes[str3]);
+                provider.Import.TrackingServiceCodes.Add(code, TrackingServiceImportCodes[code]);
             }
             foreach (ImportFieldId id in ImportFieldMap.Keys)
             {
@@ -420,17 +420,17 @@ namespace TalveVo.Profiles.Version1
             if (PostbackDataSource != null)
             {
                 provider.Postback.DataSource = PostbackDataSource.ToV2();
-                foreach (string str4 in MailpiecePostbackCodes.Keys)
+                foreach (string code in MailpiecePostbackCodes.Keys)
                 {
-                    provider.Postback.MailpieceCodes.Add(str4, MailpiecePostbackCodes[str4]);
+                    provider.Postback.MailpieceCodes.Add(code, MailpiecePostbackCodes[code]);
                 }
-                foreach (string str5 in MailClassPostbackCodes.Keys)
+                foreach (string code in MailClassPostbackCodes.Keys)
                 {
-                    provider.Postback.MailClassCodes.Add(str5, MailClassPostbackCodes[str5]);
+                    provider.Postback.MailClassCodes.Add(code, MailClassPostbackCodes[code]);
                 }
-                foreach (PostbackFieldId id2 in PostbackFieldMap.Keys)
+                foreach (PostbackFieldId id in PostbackFieldMap.Keys)
                 {
-                    provider.Postback.FieldMap.Add(ToV2(id2), PostbackFieldMap[id2]);
+                    provider.Postback.FieldMap.Add(ToV2(id), PostbackFieldMap[id]);
                 }
                 provider.Postback.UseFullName = PostbackFullName;
             }

@@ -54,9 +54,9 @@ namespace TalveVo.Profiles.Version1
         public OdbcDataSourceType DataSourceType;
 
         public OdbcDataSource() { }
-		public OdbcDataSource( string dns )
+		public OdbcDataSource( string dsn )
 		{
-			Dsn = dns;
+			Dsn = dsn;
 		}
 
         public object Clone()

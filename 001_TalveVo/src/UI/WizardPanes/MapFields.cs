@@ -385,15 +385,15 @@ namespace TalveVo.UI.WizardPanes
 
         public override void SaveToProfile(TalveVo.Profiles.Profile profile)
         {
-            OdbcProvider preqProvider = (profile.Provider as OdbcProvider);
-            preqProvider.Import.DataSource = (OdbcDataSource)odbcProvider.Import.DataSource.Clone();
+            OdbcProvider profileProvider = (profile.Provider as OdbcProvider);
+            profileProvider.Import.DataSource = (OdbcDataSource)odbcProvider.Import.DataSource.Clone();
 
-            preqProvider.Import.UseFullAddress = odbcProvider.Import.UseFullAddress;
-            preqProvider.Import.UseFullName = odbcProvider.Import.UseFullName;
+            profileProvider.Import.UseFullAddress = odbcProvider.Import.UseFullAddress;
+            profileProvider.Import.UseFullName = odbcProvider.Import.UseFullName;
 
-            preqProvider.Import.DataSource.TableName = comboBoxDbTables.Text.Trim();
+            profileProvider.Import.DataSource.TableName = comboBoxDbTables.Text.Trim();
 
-            preqProvider.Import.FieldMap.Clear();
+            profileProvider.Import.FieldMap.Clear();
             ComboBox cboTemp = null;
             foreach (TabGroupDetail tgd in tabGroupDetails.Values)
             {
@@ -404,17 +404,17 @@ namespace TalveVo.UI.WizardPanes
                     {
                         // The combo text is the column name itself, because the items are the raw
                         // column names.
-                        preqProvider.Import.FieldMap.Add(fieldId, cboTemp.Text);
+                        profileProvider.Import.FieldMap.Add(fieldId, cboTemp.Text);
                     }
                 }
             }
 
             // Code maps are copied rather than shared, so later edits in one provider do not show
             // up in the other.
-            SaveCodesFromTo(odbcProvider.Import.MailpieceCodes, ref preqProvider.Import.MailpieceCodes);
-            SaveCodesFromTo(odbcProvider.Import.MailClassCodes, ref preqProvider.Import.MailClassCodes);
-            SaveCodesFromTo(odbcProvider.Import.TrackingServiceCodes, ref preqProvider.Import.TrackingServiceCodes);
-            SaveCodesFromTo(odbcProvider.Import.StatusCodes, ref preqProvider.Import.StatusCodes);
+            SaveCodesFromTo(odbcProvider.Import.MailpieceCodes, ref profileProvider.Import.MailpieceCodes);
+            SaveCodesFromTo(odbcProvider.Import.MailClassCodes, ref profileProvider.Import.MailClassCodes);
+            SaveCodesFromTo(odbcProvider.Import.TrackingServiceCodes, ref profileProvider.Import.TrackingServiceCodes);
+            SaveCodesFromTo(odbcProvider.Import.StatusCodes, ref profileProvider.Import.StatusCodes);
         }
 
         /// <summary>

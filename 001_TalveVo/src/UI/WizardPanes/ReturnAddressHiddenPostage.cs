@@ -781,14 +781,12 @@ namespace TalveVo.UI.WizardPanes
 					// Text resets it. The saved value may now be past the end of the shorter text.
 					int save_cursor_position = textBoxPackingSlipMessage.SelectionStart;		//try to grab a copy of the old cursor position
 
-					string temp = textBoxPackingSlipMessage.Text;
-
 					StringBuilder sb = new StringBuilder();
 					// Empty pieces are dropped, so a run such as "\r\n" becomes a single space and
 					// leading or trailing breaks are removed. For example, "Thanks\r\nfor
 					// shopping" becomes "Thanks for shopping".
-					string[] parsed_numeric = temp.Split(packing_slip_textbox_filter_chars, StringSplitOptions.RemoveEmptyEntries);
-					foreach (string str in parsed_numeric)
+					string[] parsed_pieces = textBoxPackingSlipMessage.Text.Split(packing_slip_textbox_filter_chars, StringSplitOptions.RemoveEmptyEntries);
+					foreach (string str in parsed_pieces)
 					{
 						if (str.Trim().Length > 0)
 						{
