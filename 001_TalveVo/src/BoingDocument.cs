@@ -503,7 +503,7 @@ namespace TalveVo
                             // fields, so it no longer keeps its original position.
                             addressFields.RemoveChild(state);
 
-                            state = AddChild(addressFields, "State");
+                            AddChild(addressFields, "State");
                         }
                     }
                 }
@@ -529,7 +529,7 @@ namespace TalveVo
                         // child.
                         billingAddress.RemoveChild(state);
 
-                        state = AddChild(billingAddress, "State");
+                        AddChild(billingAddress, "State");
                     }
                 }
             }
